@@ -65,9 +65,10 @@ namespace UnityEngine
             objects.Add(go);
         }
 
-        internal static IEnumerable<GameObject> SceneObjects()
+        // Every object in the scene, inactive ones included, in the order they were made.
+        public static GameObject[] Objects
         {
-            return objects.ToArray();
+            get { return objects.Where(go => !go.isPrefab).ToArray(); }
         }
 
         // Keeps a made object out of the scene as a prefab: Find and the loop never see it.

@@ -93,7 +93,7 @@ namespace UnityEngine
         {
             get
             {
-                if (!activeField || destroyed) return false;
+                if (!activeField || destroyed || isPrefab) return false;
                 Transform p = transform.parent;
                 return ReferenceEquals(p, null) || p.gameObject.activeInHierarchy;
             }
@@ -114,6 +114,14 @@ namespace UnityEngine
             foreach (Component c in components)
                 if (c is T t) return t;
             return default(T);
+        }
+
+        public T[] GetComponents<T>()
+        {
+            var list = new List<T>();
+            foreach (Component c in components)
+                if (c is T t) list.Add(t);
+            return list.ToArray();
         }
 
         internal Component GetComponent(Type type)
@@ -156,14 +164,14 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            foreach (GameObject go in Engine.SceneObjects())
+            foreach (GameObject go in Engine.Objects)
                 if (go.name == name && go.activeInHierarchy) return go;
             return null;
         }
 
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            foreach (GameObject go in Engine.SceneObjects())
+            foreach (GameObject go in Engine.Objects)
                 if (go.tag == tag && go.activeInHierarchy) return go;
             return null;
         }
