@@ -45,7 +45,7 @@ public class CoinBehavior : MonoBehaviour {
             randomCoins = Random.Range(4, 12);
             for (int i = 0; i < randomCoins; i++) {
                 int randomPos = Random.Range(0, position.Length);
-                // Rolls 0 to 3, so the branch checking 4 is never taken; 0 and 3 drop single gold.
+                // Rolls 0 to 3; 0 drops single gold.
                 int randomCoin = Random.Range(0, 4);
                 if (randomCoin == 1) {
                     GameObject obj = Instantiate(coin_silver, new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity);
@@ -53,7 +53,7 @@ public class CoinBehavior : MonoBehaviour {
                 } else if (randomCoin == 2) {
                     GameObject obj = Instantiate(coin_silver_double, new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity);
                     obj.GetComponent<CoinMover>().setTargetPos(position[randomPos].name);
-                } else if (randomCoin == 4) {
+                } else if (randomCoin == 3) {
                     GameObject obj = Instantiate(coin_gold_double, new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity);
                     obj.GetComponent<CoinMover>().setTargetPos(position[randomPos].name);
                 } else {
@@ -61,7 +61,7 @@ public class CoinBehavior : MonoBehaviour {
                     obj.GetComponent<CoinMover>().setTargetPos(position[randomPos].name);
                 }
             }
-        }else if (lvl > 99) {
+        }else if (lvl >= 99) {
             randomCoins = Random.Range(5, 15);
             for (int i = 0; i < randomCoins; i++) {
                 int randomPos = Random.Range(0, position.Length);
@@ -72,7 +72,7 @@ public class CoinBehavior : MonoBehaviour {
                 } else if (randomCoin == 2) {
                     GameObject obj = Instantiate(coin_silver_double, new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity);
                     obj.GetComponent<CoinMover>().setTargetPos(position[randomPos].name);
-                } else if (randomCoin == 4) {
+                } else if (randomCoin == 3) {
                     GameObject obj = Instantiate(coin_gold_double, new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity);
                     obj.GetComponent<CoinMover>().setTargetPos(position[randomPos].name);
                 } else {

@@ -17,5 +17,9 @@ public class CutsceneManager : MonoBehaviour {
 		
 	}
     public void hideCutscene() {
+        cutscene.SetActive(false);
+        dialogGUI.SetActive(false);
+        level.SetActive(true);
+        showCutscene = false;
     }
 }

@@ -968,9 +968,9 @@ public class EnemyBehavior : MonoBehaviour
         }
         else
         {
-            // Index 2 occurs only when all three heroes are active. The mage is hit here without
-            // an invisibility check, unlike the index-1 paths.
-            if (!stun && !GameObject.Find("HeroMage").GetComponent<HeroMageBehavior>().death)    //this is ALWAYS mage, always has to be in the else
+            // Index 2 occurs only when all three heroes are active.
+            bool invisibility = GameObject.Find("HeroMage").GetComponent<HeroMageBehavior>().invise;
+            if (!stun && !GameObject.Find("HeroMage").GetComponent<HeroMageBehavior>().death && !invisibility)    //this is ALWAYS mage, always has to be in the else
             {
                 GameObject.Find("HeroMage").GetComponent<HeroMageBehavior>().dealDamage(damage);
             }
@@ -1004,10 +1004,10 @@ public class EnemyBehavior : MonoBehaviour
         GameObject.Find("CoinBehavior").GetComponent<CoinBehavior>().coinsDrop(mobLvl);
 
         //Spawn next enemy
-        if (mobName != "DUMMY MOB")
+        if (mobName != "DUMMY DROPS")
         {
             GameObject.Find("EnemySpawner").GetComponent<EnemySpawner>().spawnNewEnemy();
-        }else if (mobName == "DUMMY MOB")
+        }else if (mobName == "DUMMY DROPS")
         {
             GameObject.Find("TutorialTab").GetComponent<TutorialBehavior>().dummyDropsKilled();
         }

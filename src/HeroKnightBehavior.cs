@@ -447,7 +447,7 @@ public class HeroKnightBehavior : MonoBehaviour {
 
     /// <summary>
     /// A full gauge is spent to arm the bash. When standing against an enemy, the attack fires at
-    /// once with double damage, and can_bash stays set afterwards.
+    /// once with double damage and uses the bash up.
     /// </summary>
     public void specialSkillAbility(){
         if (sp == maxSp) {
@@ -462,6 +462,7 @@ public class HeroKnightBehavior : MonoBehaviour {
             string heroName = "Knight";
             int spAttack = damage * 2;
             target.GetComponent<EnemyBehavior>().dealSpecialAttack(spAttack, heroName);
+            can_bash = false;
         }
     }
     

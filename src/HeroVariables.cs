@@ -597,7 +597,7 @@ public class HeroVariables : MonoBehaviour
             reduce =  a + b;
         }
         // Worked numbers. At level 3, reduce is 0 and becomes 1. At level 15 it is 9. At level 70
-        // it is 119, then 11, then 22. At level 600 it is 1179, then 11, then 22. A value of
+        // it is 119, then 11, then 22. At level 600 it is 1179, then 11, then 44. A value of
         // exactly 100 falls through unchanged.
         if (reduce < 1)
         {
@@ -610,7 +610,7 @@ public class HeroVariables : MonoBehaviour
         } else if(reduce >= 1000)
         {
             reduce = reduce / 100;
-            reduce = reduce * 2;
+            reduce = reduce * 4;
         }
 
         // Each hero must be both hired and alive to receive points, and its object must exist

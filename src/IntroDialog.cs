@@ -29,11 +29,10 @@ public class IntroDialog : MonoBehaviour
     IEnumerator displayTimer()
         {
         yield return new WaitForSeconds(1);
-        // Only the first string has NEWLINE replaced with a line break; later strings keep it as
-        // typed.
-        strings[stringIndex] = strings[stringIndex].Replace("NEWLINE", "\n");
         while (true)
             {
+            // Each line has NEWLINE replaced with a line break before it is typed.
+            strings[stringIndex] = strings[stringIndex].Replace("NEWLINE", "\n");
             yield return new WaitForSeconds(speed);
             // Since Substring length may equal the string length, the check uses <= to show the
             // full line.
