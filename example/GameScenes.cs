@@ -31,7 +31,7 @@ public static class GameScenes
     {
         Make("Splash").AddComponent<splashScreen>();
         GameObject logo = Make("Logo", 0, 40);
-        logo.AddComponent<Animator>().AddEvent(1, 1f, "backToIdle");
+        logo.AddComponent<Animator>().AddEvent(1, 0.5f, "backToIdle");
         logo.AddComponent<LogoTransition>();
         logo.AddComponent<floatEffect>();
     }
@@ -39,12 +39,13 @@ public static class GameScenes
     static void Title(string scene)
     {
         GameObject variables = Variables();
+        GameObject menu = Make("StartGame");
+        StartGame start = menu.AddComponent<StartGame>();
+        if (scene == "Scene_enter_restart") Make("Restart").AddComponent<restartFromLastSaved>().restartGame = menu;
+        if (scene == "scene_load_saved") Make("LoadSaved").AddComponent<LoadSavedGane>().manager = menu;
         Fader();
         Make("FadeOut").AddComponent<FadeOut>();
         Make("LevelDetails").AddComponent<LevelDetails>().currentSceneName = scene;
-
-        GameObject menu = Make("StartGame");
-        StartGame start = menu.AddComponent<StartGame>();
         GameObject panel = Make("OptionsPanel", 0, 0, menu);
         OptionsBehavior options = panel.AddComponent<OptionsBehavior>();
         options.optionsPannel = start.optionsPannel = panel;
@@ -71,8 +72,6 @@ public static class GameScenes
         Make("idlePos", -100, 0);
         Make("targetPos", 100, 0);
         Make("Persistent").AddComponent<DontDestroy>();
-        if (scene == "Scene_enter_restart") Make("Restart").AddComponent<restartFromLastSaved>().restartGame = menu;
-        if (scene == "scene_load_saved") Make("LoadSaved").AddComponent<LoadSavedGane>().manager = menu;
     }
 
     static void Intro()

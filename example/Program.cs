@@ -117,6 +117,8 @@ public static class Commands
             Console.WriteLine("  " + c.GetType().Name);
             foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
                 Console.WriteLine("    " + f.Name + " = " + Format(f.GetValue(c)));
+            foreach (PropertyInfo p in c.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+                if (p.CanRead && p.GetIndexParameters().Length == 0) Console.WriteLine("    " + p.Name + " = " + Format(p.GetValue(c)));
         }
     }
 

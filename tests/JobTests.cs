@@ -1,0 +1,204 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// One test a job (../shared/JOBS.md), started from the scene where the player meets it.
+public class JobTests : Play
+{
+    [Fact]
+    public void Splash_ShowsTheLogoThenLoadsTheTitle()
+    {
+        Start("scene_splash");
+        Animator logo = Obj("Logo").GetComponent<Animator>();
+        Do("wait 1.9");
+        Assert.Equal(0, logo.GetInteger("AnimState"));
+        Do("wait 0.2");
+        Assert.Equal(1, logo.GetInteger("AnimState"));
+        Do("wait 0.5");
+        Assert.Equal(0, logo.GetInteger("AnimState"));
+        Assert.Equal("scene_splash", Engine.ActiveScene);
+        Do("wait 0.5");
+        Assert.Equal("scene_enter", Engine.ActiveScene);
+    }
+
+    [Fact]
+    public void NewGame_ResetsTheSaveAndFadesIntoStageOne()
+    {
+        Start("scene_enter");
+        PlayerPrefs.SetInt("marker", 1);
+        PlayerPrefs.SetInt("knightLvl", 9);
+        PlayerPrefs.SetInt("stageNum", 4);
+        PlayerPrefs.SetString("currentStage", "scene_4");
+        Do("click StartGame.ShowOptions", "click OptionsBehavior.StartNewGame", "wait 2");
+        Assert.Equal("scene_enter", Engine.ActiveScene);
+        Assert.False(Obj("OptionsPanel").activeSelf);
+        Assert.Equal(3, PlayerPrefs.GetInt("knightLvl"));
+
+        PlayerPrefs.SetInt("swordLvl", 7);
+        Do("click StartGame.StartNewGame");
+        Assert.Equal(new[] { 0, 3, 3, 3, 1, 1, 1, 1, 1 }, new[] { "marker", "knightLvl", "archerLvl", "mageLvl", "swordLvl", "bowLvl", "staffLvl", "stageNum", "dungeonLvl" }.Select(PlayerPrefs.GetInt));
+        Assert.Equal("scene_1", PlayerPrefs.GetString("currentStage"));
+        Do("wait 2");
+        Assert.Equal("scene_1", Engine.ActiveScene);
+    }
+
+    [Fact]
+    public void Continue_TakesTheSavedGameIntoItsStage()
+    {
+        Start("scene_enter");
+        PlayerPrefs.SetInt("marker", 1);
+        PlayerPrefs.SetInt("knightLvl", 7);
+        PlayerPrefs.SetInt("archerActive", 1);
+        PlayerPrefs.SetInt("currentCoins", 500);
+        PlayerPrefs.SetInt("stageNum", 2);
+        PlayerPrefs.SetString("currentStage", "scene_2");
+        Do("click StartGame.ContinueGame");
+        Assert.Equal(7, Vars.knightLvl);
+        Assert.True(Vars.archerActive);
+        Assert.Equal(500, Vars.current_coins);
+        Do("wait 3");
+        Assert.Equal("scene_2", Engine.ActiveScene);
+
+        Start("Scene_enter_restart");
+        PlayerPrefs.SetInt("marker", 1);
+        PlayerPrefs.SetString("currentStage", "scene_3");
+        Do("wait 3");
+        Assert.Equal("scene_3", Engine.ActiveScene);
+
+        Start("scene_load_saved");
+        Do("wait 3");
+        Assert.Equal("scene_1", Engine.ActiveScene);
+        Assert.Equal(0, PlayerPrefs.GetInt("marker"));
+    }
+
+    [Fact]
+    public void Options_ToggleSoundAndEffects()
+    {
+        Start("scene_enter");
+        Do("click StartGame.ShowOptions");
+        Assert.True(Obj("OptionsPanel").activeSelf);
+        Assert.Equal("ON", Text("soundBtnText"));
+        Assert.Equal("ON", Text("fxBtnText"));
+        Do("click OptionsBehavior.ToggleSound", "click OptionsBehavior.ToggleFx");
+        Assert.False(Vars.soundActive);
+        Assert.False(Vars.fxActive);
+        Assert.Equal("OFF", Text("soundBtnText"));
+        Assert.Equal("OFF", Text("fxBtnText"));
+        Do("click OptionsBehavior.ToggleSound");
+        Assert.True(Vars.soundActive);
+        Assert.Equal("ON", Text("soundBtnText"));
+        Do("click OptionsBehavior.HideOptions");
+        Assert.False(Obj("OptionsPanel").activeSelf);
+        Do("click StartGame.ShowOptions");
+        Assert.Equal("OFF", Text("fxBtnText"));
+    }
+
+    [Fact]
+    public void Links_OpenTheirPages()
+    {
+        Start("scene_enter");
+        Do("click StartGame.MoreGames", "click StartGame.LikeUs");
+        Assert.Contains("open http://more-games.example/MoreGames", output.ToString());
+        Assert.Contains("open http://www.facebook.com/ExampleGamesPage", output.ToString());
+    }
+
+    [Fact]
+    public void SceneChanges_FadeBetweenScenes()
+    {
+        Start("scene_enter");
+        CanvasGroup panel = Obj("FadePanel").GetComponent<CanvasGroup>();
+        Assert.Equal(1, panel.alpha);
+        Do("wait 1.2");
+        Assert.Equal(0, panel.alpha);
+        Assert.False(panel.gameObject.activeSelf);
+        Do("click StartGame.proceedToMain", "wait 1.2");
+        Assert.Equal("scene_enter_double", Engine.ActiveScene);
+        Do("click StartGame.proceedToLVLOne", "wait 0.5");
+        Assert.Equal("scene_enter_double", Engine.ActiveScene);
+        Do("wait 0.6");
+        Assert.Equal("scene_1", Engine.ActiveScene);
+        Do("wait 1.2");
+        Assert.False(Obj("FadePanel").activeSelf);
+
+        Start("scene_intro");
+        Do("wait 0.1");
+        Assert.Equal("scene_1", Get<Fading>().nextLevelName);
+        Do("click LevelChanger.nextLevel scene_cutscene", "wait 1.1");
+        Assert.Equal("scene_cutscene", Engine.ActiveScene);
+        Start("scene_intro");
+        Do("click LevelChanger.sceneOne", "wait 1.1");
+        Assert.Equal("scene_1", Engine.ActiveScene);
+    }
+
+    [Fact]
+    public void IntroDialog_TypesEachLineAndFadesToTheNextScene()
+    {
+        Start("scene_intro");
+        Do("wait 2.9");
+        Assert.False(Obj("DialogBox").activeSelf);
+        Do("wait 0.2");
+        Assert.True(Obj("DialogBox").activeSelf);
+        IntroDialog dialog = Get<IntroDialog>();
+        Do("wait 1.5");
+        Assert.StartsWith("A SHAD", dialog.textarea.text);
+        Assert.False(dialog.arrow.activeSelf);
+        Do("key space", "wait 0.1");
+        Assert.Equal("A SHADOW FALLS ON THE VALLEY.", dialog.textarea.text);
+        Assert.True(dialog.arrow.activeSelf);
+        Do("key z", "wait 0.1", "click IntroDialog.TouchedScreen", "wait 0.1");
+        Assert.Equal("THE KNIGHT WAKES.\nHE TAKES HIS SWORD.", dialog.textarea.text);
+        Do("key space", "wait 0.1", "key space", "wait 0.1", "key space", "wait 0.5");
+        Assert.Equal("THE ROAD IS LONG.", dialog.textarea.text);
+        Do("key space", "wait 1.1");
+        Assert.Equal("scene_1", Engine.ActiveScene);
+
+        Start("scene_intro");
+        Do("wait 3.1", "click introAnimationBehavior.hideDialog");
+        Assert.False(Obj("DialogBox").activeSelf);
+    }
+
+    [Fact]
+    public void Cutscene_EndsAfterTheLastLineAndShowsTheLevel()
+    {
+        Start("scene_cutscene");
+        CutsceneBehavior cutscene = Get<CutsceneBehavior>();
+        Do("wait 1.1", "key z", "wait 0.1", "key z", "wait 0.1", "key z", "wait 0.1");
+        Assert.Equal("BUT THE ROAD\nGOES ON.", cutscene.textarea.text);
+        Assert.True(Obj("Cutscene").activeSelf);
+        Do("key space", "wait 0.1", "key space", "wait 0.1", "click CutsceneBehavior.TouchedScreen", "wait 0.1");
+        Assert.False(Obj("Cutscene").activeSelf);
+        Assert.False(Obj("DialogGUI").activeSelf);
+        Assert.True(Obj("Level").activeSelf);
+        Assert.False(Obj("CutsceneManager").GetComponent<CutsceneManager>().showCutscene);
+    }
+
+    [Fact]
+    public void StageStart_SavesTheStageSpawnsAndPlaysItsTrack()
+    {
+        Start("scene_enter");
+        Do("wait 1.2");
+        Assert.Equal("intro", Vars.backgroundMusic.clip.name);
+        PlayerPrefs.SetInt("marker", 1);
+        PlayerPrefs.SetInt("knightLvl", 3);
+        PlayerPrefs.SetInt("stageNum", 2);
+        PlayerPrefs.SetInt("dungeonLvl", 4);
+        PlayerPrefs.SetString("currentStage", "scene_2");
+        Do("click StartGame.ContinueGame", "wait 3");
+        Assert.Equal("scene_2", PlayerPrefs.GetString("currentStage"));
+        Assert.Equal(8, PlayerPrefs.GetInt("mobLvl"));
+        Assert.Equal(8, Vars.mobLvl);
+        Assert.Equal("LVL: 4", Text("LVL"));
+        Assert.NotNull(GameObject.FindGameObjectWithTag("Enemy"));
+        Assert.Equal("sunny", Vars.backgroundMusic.clip.name);
+        Assert.True(Vars.backgroundMusic.isPlaying);
+
+        string[] tracks = { "night", "rainy", "cave", "temple" };
+        for (int n = 3; n <= 6; n++)
+        {
+            PlayerPrefs.SetString("currentStage", "scene_" + n);
+            Do("click StartGame.proceedToMain", "wait 1.2", "click StartGame.ContinueGame", "wait 3");
+            Assert.Equal("scene_" + n, Engine.ActiveScene);
+            Assert.Equal(tracks[n - 3], Vars.backgroundMusic.clip.name);
+        }
+    }
+}
