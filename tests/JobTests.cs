@@ -201,4 +201,93 @@ public class JobTests : Play
             Assert.Equal(tracks[n - 3], Vars.backgroundMusic.clip.name);
         }
     }
+
+    [Fact]
+    public void Battle_HeroesAndEnemyTradeHitsAndAKillPays()
+    {
+        ContinueAt(2);
+        Random.InitState(2);
+        HeroKnightBehavior knight = Get<HeroKnightBehavior>();
+        EnemyBehavior enemy = GameObject.FindGameObjectWithTag("Enemy").GetComponent<EnemyBehavior>();
+        Do("wait 0.5");
+        Assert.True(knight.standing);
+        Assert.Equal(enemy.mobName + " 21/21", Text("hp_txt"));
+        Do("wait 1");
+        Assert.Equal(enemy.mobName + " 18/21", Text("hp_txt"));
+        Assert.Equal(320 * 18 / 21, (int)Obj("EnemyHealthBar").GetComponent<RectTransform>().sizeDelta.x);
+        Assert.True(enemy.damageEffect.GetComponent<DamageTextbar>().firstDigit.activeSelf);
+        Do("wait 4.7");
+        Assert.Equal(15 - 6, knight.lifes);
+        GameObject knightDamage = knight.damageEffect.GetComponent<DamageTextbar>().firstDigit;
+        Assert.True(knightDamage.activeSelf);
+        Do("wait 0.8");
+        Assert.True(enemy.death);
+        Assert.Equal(enemy.mobName + " 0/21", Text("hp_txt"));
+        Do("wait 1");
+        Assert.False(enemy.gameObject.activeSelf);
+        Assert.Equal(1, Obj("EnemyExplosion").GetComponent<Animator>().GetInteger("AnimState"));
+        Assert.Contains(Engine.Objects, o => o.name.StartsWith("coin_") && o.activeInHierarchy);
+        Assert.Equal(26, Vars.current_coins);
+        Assert.Equal(1, knight.sp);
+        EnemySpawner spawner = Get<EnemySpawner>();
+        Assert.Equal(2, spawner.objectPool.Count);
+        Assert.Equal(2, spawner.count);
+        Assert.True(spawner.objectPool[1].activeSelf);
+        Do("wait 1");
+        Assert.Equal(0, Obj("EnemyExplosion").GetComponent<Animator>().GetInteger("AnimState"));
+        Assert.False(knightDamage.activeSelf);
+    }
+
+    [Fact]
+    public void Boss_AfterTheQuotaItsDeathOpensTheNextStage()
+    {
+        ContinueAt(2, 0, 100);
+        EnemySpawner spawner = Get<EnemySpawner>();
+        spawner.maxMobsPerStage = 0;
+        Do("wait 2");
+        GameObject boss = GameObject.FindGameObjectWithTag("Enemy");
+        Assert.Equal("BOSS WASP", boss.GetComponent<EnemyBehavior>().mobName);
+        Assert.True(spawner.bossTime);
+        Do("wait 2");
+        Assert.Equal(7, PlayerPrefs.GetInt("dungeonLvl"));
+        Assert.Equal(3, PlayerPrefs.GetInt("stageNum"));
+        Do("wait 1.5");
+        Assert.Equal("scene_3", Engine.ActiveScene);
+    }
+
+    [Fact]
+    public void Chests_StopTheKnightOpenForCoinsOrVanish()
+    {
+        ContinueAt(1);
+        EnemySpawner spawner = Get<EnemySpawner>();
+        HeroKnightBehavior knight = Get<HeroKnightBehavior>();
+        Do("wait 9");
+        Assert.Equal(3, spawner.objectPool.Count);
+        spawner.count = 2;
+        Do("wait 3");
+        GameObject chest = GameObject.FindGameObjectWithTag("Chest");
+        Assert.NotNull(chest);
+        ChestButtonMechanics buttons = Get<ChestButtonMechanics>();
+        Do("wait 0.1");
+        Assert.True(knight.is_chest);
+        Assert.True(buttons.chestBtn.activeSelf);
+        Assert.True(buttons.sign.activeSelf);
+        int coins = Vars.current_coins, lvl = Vars.mobLvl + 1;
+        Do("click ChestButtonMechanics.OpenChest");
+        Assert.False(chest.activeSelf);
+        Assert.Equal(coins + 2 * (2 * lvl - 3), Vars.current_coins);
+        Do("wait 0.1");
+        Assert.False(knight.is_chest);
+        Assert.False(buttons.chestBtn.activeSelf);
+        Assert.NotNull(GameObject.FindGameObjectWithTag("Enemy"));
+
+        spawner.count = 2;
+        Do("wait 3");
+        Assert.True(chest.activeSelf);
+        Do("wait 7.5");
+        Assert.True(chest.activeSelf);
+        Do("wait 0.6");
+        Assert.False(chest.activeSelf);
+        Assert.NotNull(GameObject.FindGameObjectWithTag("Enemy"));
+    }
 }

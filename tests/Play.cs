@@ -43,11 +43,16 @@ public abstract class Play
     }
 
     // A saved game that has played its tutorial, continued from the title into its stage.
-    protected void ContinueAt(int stage, int coins = 0)
+    protected void ContinueAt(int stage, int coins = 0, int knightLvl = 3, bool party = false, int sp = 0)
     {
         Start("scene_enter");
         PlayerPrefs.SetInt("marker", 1);
-        PlayerPrefs.SetInt("knightLvl", 3);
+        PlayerPrefs.SetInt("archerActive", party ? 1 : 0);
+        PlayerPrefs.SetInt("mageActive", party ? 1 : 0);
+        PlayerPrefs.SetInt("knightSp", sp);
+        PlayerPrefs.SetInt("archerSp", sp);
+        PlayerPrefs.SetInt("mageSp", sp);
+        PlayerPrefs.SetInt("knightLvl", knightLvl);
         PlayerPrefs.SetInt("archerLvl", 3);
         PlayerPrefs.SetInt("mageLvl", 3);
         PlayerPrefs.SetInt("swordLvl", 1);
@@ -57,6 +62,7 @@ public abstract class Play
         PlayerPrefs.SetInt("stageNum", stage);
         PlayerPrefs.SetInt("dungeonLvl", 3 * stage - 2);
         PlayerPrefs.SetString("currentStage", "scene_" + stage);
-        Do("click StartGame.ContinueGame", "wait 3");
+        Do("click StartGame.ContinueGame", "wait 0.04");
+        Assert.Equal("scene_" + stage, Engine.ActiveScene);
     }
 }

@@ -102,6 +102,7 @@ namespace UnityEngine
 
             RunStarts();
             Broadcast("FixedUpdate");
+            RunStarts();
             Triggers();
             RunStarts();
             Broadcast("Update");
