@@ -290,4 +290,133 @@ public class JobTests : Play
         Assert.False(chest.activeSelf);
         Assert.NotNull(GameObject.FindGameObjectWithTag("Enemy"));
     }
+
+    [Fact]
+    public void Shop_LevelUpsAndHiresChargeCoinsAndSave()
+    {
+        ContinueAt(1, 10000);
+        Do("wait 0.1");
+        SkillButtonBehavior shop = Get<SkillButtonBehavior>();
+        Assert.Equal("24", shop.knightLvlUpTxt.text);
+        Assert.True(shop.enabledKnightUpButton.activeSelf);
+        Assert.Equal("3", Get<KnightsLvlUpBtn>().costTxt.text);
+        HeroKnightBehavior knight = Get<HeroKnightBehavior>();
+        knight.lifes = 1;
+        Do("click SkillButtonBehavior.knightLvlUp");
+        Assert.Equal(10000 - 24, Vars.current_coins);
+        Assert.Equal(4, PlayerPrefs.GetInt("knightLvl"));
+        Assert.Equal(25, knight.lifes);
+        Do("click SkillButtonBehavior.swordLvlUp", "wait 0.1");
+        Assert.Equal(10000 - 24 - 8, PlayerPrefs.GetInt("currentCoins"));
+        Assert.Equal(2, PlayerPrefs.GetInt("swordLvl"));
+        Assert.Equal("5", Get<KnightsLvlUpBtn>().costTxt.text);
+
+        Assert.False(Obj("HeroArcher").activeSelf);
+        Do("click SkillButtonBehavior.hireArcher", "click SkillButtonBehavior.hireMage", "wait 0.1");
+        Assert.Equal(10000 - 32 - 2 * 3250, Vars.current_coins);
+        Assert.True(Obj("HeroArcher").activeSelf);
+        Assert.True(Obj("HeroMage").activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("archerActive"));
+        Assert.Equal(1, PlayerPrefs.GetInt("mageActive"));
+        Do("click SkillButtonBehavior.archerLvlUp", "click SkillButtonBehavior.bowLvlUp", "click SkillButtonBehavior.mageLvlUp", "click SkillButtonBehavior.staffLvlUp");
+        Assert.Equal(10000 - 32 - 6500 - 2 * (24 + 8), Vars.current_coins);
+        Assert.Equal(new[] { 4, 2, 4, 2 }, new[] { "archerLvl", "bowLvl", "mageLvl", "staffLvl" }.Select(PlayerPrefs.GetInt));
+        Assert.Equal(25, Get<HeroMageBehavior>().lifes);
+
+        Vars.swordLvl = 5;
+        Do("wait 0.1");
+        Assert.Equal("knight_weapon_1", Obj("KnightWeapon").GetComponent<UnityEngine.UI.Image>().sprite.name);
+        Assert.Equal("archer_weapon_0", Obj("ArcherWeapon").GetComponent<UnityEngine.UI.Image>().sprite.name);
+    }
+
+    [Fact]
+    public void SpecialSkills_FireOnlyOnAFullGauge()
+    {
+        ContinueAt(2, 0, 3, true, 9999);
+        Do("wait 0.5");
+        HeroKnightBehavior knight = Get<HeroKnightBehavior>();
+        EnemyBehavior enemy = GameObject.FindGameObjectWithTag("Enemy").GetComponent<EnemyBehavior>();
+        Assert.Equal(knight.maxSp, knight.sp);
+        Assert.True(Get<SkillButtonBehavior>().enabledBashButton.activeSelf);
+        Do("click SkillButtonBehavior.bashSkill");
+        Assert.Equal(0, knight.sp);
+        Assert.True(enemy.stun);
+        Assert.Equal(21 - 6, enemy.lifes);
+        Assert.False(knight.can_bash);
+        Do("click SkillButtonBehavior.bashSkill");
+        Assert.Equal(21 - 6, enemy.lifes);
+
+        HeroArcherBehavior archer = Get<HeroArcherBehavior>();
+        Do("click SkillButtonBehavior.sharpShotSkill");
+        Assert.Equal(12, archer.sharp_arrows);
+        Assert.Equal(0, archer.sp);
+
+        HeroMageBehavior mage = Get<HeroMageBehavior>();
+        knight.lifes = 2;
+        archer.lifes = 3;
+        Do("click SkillButtonBehavior.healSkill");
+        Assert.Equal(15, knight.lifes);
+        Assert.Equal(15, archer.lifes);
+        Assert.Equal(0, mage.sp);
+        knight.lifes = 2;
+        Do("click SkillButtonBehavior.healSkill");
+        Assert.Equal(2, knight.lifes);
+    }
+
+    [Fact]
+    public void Revive_ChargesRefillsAndProtectsForFourSeconds()
+    {
+        ContinueAt(6, 1000);
+        HeroKnightBehavior knight = Get<HeroKnightBehavior>();
+        Do("wait 6.5");
+        Assert.True(knight.death);
+        Do("click SkillButtonBehavior.restoreKnight");
+        Assert.Equal(1000 - 30, Vars.current_coins);
+        Assert.False(knight.death);
+        Assert.Equal(15, knight.lifes);
+        Assert.True(knight.invise);
+        Do("wait 3.9");
+        Assert.Equal(15, knight.lifes);
+        Do("wait 0.2");
+        Assert.False(knight.invise);
+    }
+
+    [Fact]
+    public void GameOver_ShowsRestartAndReplaysTheSave()
+    {
+        ContinueAt(6);
+        Do("wait 6.5");
+        Assert.True(Get<HeroKnightBehavior>().game_over);
+        Do("key r", "wait 0.1");
+        Assert.Equal("scene_6", Engine.ActiveScene);
+        Do("click RestartGame.showButtons");
+        Assert.True(Obj("RestartButtons").activeSelf);
+        Assert.False(Obj("MobileGUI").activeSelf);
+        Do("key r");
+        Assert.Equal("Scene_enter_restart", Engine.ActiveScene);
+        Do("wait 0.1");
+        Assert.Equal("scene_6", Engine.ActiveScene);
+
+        Do("wait 1", "click RestartGame.quitToMain", "wait 0.1");
+        Assert.Equal("scene_enter_double", Engine.ActiveScene);
+
+        ContinueAt(3, 0, 3, false, 50);
+        Do("click StartGame.ContinueAfterDeath", "wait 0.1");
+        Assert.Equal(0, PlayerPrefs.GetInt("knightSp"));
+        Assert.Equal(2, PlayerPrefs.GetInt("stageNum"));
+        Assert.Equal(4, PlayerPrefs.GetInt("dungeonLvl"));
+        Do("wait 2");
+        Assert.Equal("scene_2", Engine.ActiveScene);
+    }
+
+    [Fact]
+    public void BackToMain_SavesTheStageAndFadesToTheTitle()
+    {
+        ContinueAt(4);
+        PlayerPrefs.SetInt("stageNum", 1);
+        Do("wait 1.2", "click SkillButtonBehavior.backToMain");
+        Assert.Equal(4, PlayerPrefs.GetInt("stageNum"));
+        Do("wait 1.1");
+        Assert.Equal("scene_enter_double", Engine.ActiveScene);
+    }
 }
