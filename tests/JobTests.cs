@@ -401,7 +401,7 @@ public class JobTests : Play
         Assert.Equal("scene_enter_double", Engine.ActiveScene);
 
         ContinueAt(3, 0, 3, false, 50);
-        Do("click StartGame.ContinueAfterDeath", "wait 0.1");
+        Do("wait 1.2", "click StartGame.ContinueAfterDeath", "wait 0.1");
         Assert.Equal(0, PlayerPrefs.GetInt("knightSp"));
         Assert.Equal(2, PlayerPrefs.GetInt("stageNum"));
         Assert.Equal(4, PlayerPrefs.GetInt("dungeonLvl"));
