@@ -185,6 +185,7 @@ public static class GameScenes
         tutorial.spawner = spawnerObject;
         GameObject dummy = Enemy("DUMMY DROPS");
         dummy.transform.SetParent(tutorialObject.transform);
+        dummy.GetComponent<RandomSprite>().currentSprite = 7;
         dummy.SetActive(false);
         tutorial.dummyDrops = dummy;
         GameObject dummyChest = Make("DummyChest", -64, 120, tutorialObject);

@@ -419,4 +419,228 @@ public class JobTests : Play
         Do("wait 1.1");
         Assert.Equal("scene_enter_double", Engine.ActiveScene);
     }
+
+    [Fact]
+    public void Tutorial_WalksThroughItsTabsOnTheFirstPlay()
+    {
+        Start("scene_enter");
+        Do("wait 1.2", "click StartGame.StartNewGame", "wait 1.1");
+        Assert.Equal("scene_1", Engine.ActiveScene);
+        TutorialBehavior tutorial = Get<TutorialBehavior>();
+        Assert.False(tutorial.spawner.activeSelf);
+        Do("wait 1.8");
+        Assert.False(tutorial.tabGreetings.activeSelf);
+        Do("wait 0.3");
+        Assert.True(tutorial.tabGreetings.activeSelf);
+        Do("click TutorialBehavior.tellAboutHero", "click TutorialBehavior.tellAboutParty", "click TutorialBehavior.tellAboutGold", "click TutorialBehavior.tellAboutMobs");
+        Assert.True(tutorial.tabAboutMobs.activeSelf);
+        Assert.False(tutorial.tabGreetings.activeSelf);
+        Do("click TutorialBehavior.spawnFirstMob", "wait 4");
+        Assert.False(tutorial.dummyDrops.activeSelf);
+        Assert.False(tutorial.spawner.activeSelf);
+        Assert.True(tutorial.tabAboutChests.activeSelf);
+        Do("click TutorialBehavior.spawnChest", "wait 0.1");
+        Assert.True(Get<HeroKnightBehavior>().is_chest);
+        int coins = Vars.current_coins;
+        Do("click ChestButtonMechanics.OpenChest");
+        Assert.False(tutorial.dummyChest.activeSelf);
+        Assert.True(Vars.current_coins > coins - 1000000);
+        Do("wait 2.1");
+        Assert.True(tutorial.tabGainMoreGold.activeSelf);
+        Do("click TutorialBehavior.tellAboutButtons");
+        Assert.True(tutorial.pointer.activeSelf);
+        Do("click SkillButtonBehavior.swordLvlUp");
+        Assert.True(tutorial.tabAboutLvlButton.activeSelf);
+        Assert.False(tutorial.pointer.activeSelf);
+        Do("click TutorialBehavior.spawnFirstMob", "wait 4");
+        Assert.True(tutorial.tabAboutSword.activeSelf);
+        Do("click TutorialBehavior.letMePlay");
+        Assert.True(tutorial.tabLastWords.activeSelf);
+        Do("click TutorialBehavior.notFirstTime");
+        Assert.False(Vars.firstTime);
+        Assert.Equal(0, PlayerPrefs.GetInt("firstTime"));
+        Assert.Equal(1, PlayerPrefs.GetInt("marker"));
+        Assert.True(tutorial.spawner.activeSelf);
+
+        Do("wait 0.1");
+        Get<EnemySpawner>().maxMobsPerStage = 0;
+        Do("wait 8");
+        Assert.Equal(2, PlayerPrefs.GetInt("stageNum"));
+        Assert.True(tutorial.tabAboutCost.activeSelf);
+        Assert.Equal("scene_1", Engine.ActiveScene);
+        Do("click TutorialBehavior.proceedToNextLvl");
+        Assert.Equal(1, PlayerPrefs.GetInt("slot_machine"));
+        Assert.Equal("scene_2", PlayerPrefs.GetString("currentStage"));
+        Do("wait 1.1");
+        Assert.Equal("scene_2", Engine.ActiveScene);
+
+        ContinueAt(6);
+        Do("wait 1.2", "click TutorialBehavior.proceedToNextLvl", "wait 2");
+        Assert.Contains("Please fill nextSceneName value", output.ToString());
+        Assert.Equal("scene_6", Engine.ActiveScene);
+    }
+
+    [Fact]
+    public void RewardedAd_PausesThePlayAndPaysWhenFinished()
+    {
+        ContinueAt(1, 500);
+        Do("wait 0.1");
+        Assert.True(Obj("AdButton").activeSelf);
+        Do("click unityAds.ShowRewardedAd", "wait 0.5");
+        Assert.Equal(0, Time.timeScale);
+        Assert.False(Vars.backgroundMusic.isPlaying);
+        Do("wait 0.6");
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(Vars.ads);
+        Assert.Equal(1500, Vars.current_coins);
+        Do("ad skipped", "click unityAds.ShowRewardedAd", "wait 1.1", "ad failed", "click unityAds.ShowRewardedAd", "wait 1.1");
+        Assert.Equal(1500, Vars.current_coins);
+        Assert.Equal(1, Time.timeScale);
+        Vars.current_coins = 99999500;
+        Do("click unityAds.ShowRewardedAd", "wait 1.1");
+        Assert.Equal(99999999, Vars.current_coins);
+
+        Do("click StartGame.proceedToMain", "wait 0.1", "click unityStandaloneAds.ShowRewardedAd", "wait 0.5");
+        Assert.Equal(0, Time.timeScale);
+        Do("wait 0.6");
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(99999999, Vars.current_coins);
+    }
+
+    [Fact]
+    public void Sound_PlaysEachClipAndFollowsTheOptions()
+    {
+        ContinueAt(1, 1000, 3, false, 9999);
+        Do("wait 0.1", "click SkillButtonBehavior.knightLvlUp");
+        Assert.Equal("upgrade", Vars.backgroundEffects.clip.name);
+        Assert.True(Vars.backgroundEffects.isPlaying);
+        Do("click SkillButtonBehavior.bashSkill");
+        Assert.Equal("swordSound", Vars.backgroundEffects.clip.name);
+        Do("wait 3");
+        Assert.Equal("coinsfx", Vars.miscEffects.clip.name);
+        Assert.True(Vars.miscEffects.isPlaying);
+
+        Do("click StartGame.proceedToMain", "wait 1.2", "click StartGame.ShowOptions", "click OptionsBehavior.ToggleSound", "click OptionsBehavior.ToggleFx", "wait 1.5");
+        Assert.InRange(Vars.backgroundMusic.volume, 0.35f, 0.45f);
+        Do("wait 1.1");
+        Assert.Equal(0, Vars.backgroundMusic.volume);
+        Do("click StartGame.ContinueGame", "wait 1.2");
+        Vars.backgroundEffects.Stop();
+        Do("click SkillButtonBehavior.knightLvlUp");
+        Assert.Equal(5, Vars.knightLvl);
+        Assert.False(Vars.backgroundEffects.isPlaying);
+        Do("key escape");
+        Assert.True(Engine.QuitRequested);
+    }
+
+    [Fact]
+    public void Prizes_SpinChargesAndRestoresHeal()
+    {
+        ContinueAt(1, 1000, 3, true);
+        Do("wait 0.1", "click HeroVariables.spinSlots 300");
+        Assert.Equal(700, Vars.current_coins);
+        Assert.Equal(700, PlayerPrefs.GetInt("currentCoins"));
+        Do("click HeroVariables.spinSlots 701");
+        Assert.Equal(700, Vars.current_coins);
+
+        HeroKnightBehavior knight = Get<HeroKnightBehavior>();
+        knight.dealDamage(99);
+        Assert.True(knight.death);
+        Do("click HeroKnightBehavior.restoreHeroByPrise", "click HeroKnightBehavior.restoreSpByPrise");
+        Assert.False(knight.death);
+        Assert.Equal(15, knight.lifes);
+        Assert.Equal(knight.maxSp, knight.sp);
+        Assert.True(knight.healEffect.activeSelf);
+        HeroArcherBehavior archer = Get<HeroArcherBehavior>();
+        archer.dealDamage(99);
+        Do("click HeroArcherBehavior.restoreHeroByPrise", "click HeroArcherBehavior.restoreSpByPrise");
+        Assert.False(archer.death);
+        Assert.Equal(archer.maxSp, archer.sp);
+        HeroMageBehavior mage = Get<HeroMageBehavior>();
+        mage.dealDamage(99);
+        Do("click HeroMageBehavior.restoreHeroByPrise", "click HeroMageBehavior.restoreSpByPrise");
+        Assert.False(mage.death);
+        Assert.Equal(15, mage.lifes);
+        Assert.Equal(mage.maxSp, mage.sp);
+        Assert.Equal(700, Vars.current_coins);
+
+        SpecialScreenEffects effects = Get<SpecialScreenEffects>();
+        Material fade = effects.fade.GetComponent<Renderer>().material;
+        Do("click SpecialScreenEffects.fadeIn", "wait 0.3");
+        Assert.Equal(0.6f, fade.color.a, 3);
+        Do("wait 3");
+        Assert.Equal(0, fade.color.a);
+        string[] starts = { "startHealScreen", "startSpScreen", "startRevealScreen", "startXfiveScreen", "startJackpotScreen" };
+        GameObject[] banners = { effects.effectHeal, effects.effectSp, effects.effectReveal, effects.effectXFive, effects.effectJackpot };
+        for (int i = 0; i < starts.Length; i++)
+        {
+            Do("click SpecialScreenEffects." + starts[i], "wait 0.2");
+            Assert.False(banners[i].activeSelf);
+            Do("wait 0.2");
+            Assert.True(banners[i].activeSelf);
+            Do("wait 2.5");
+            Assert.False(banners[i].activeSelf);
+        }
+    }
+
+    [Fact]
+    public void Scenery_MovesScrollsAndBobs()
+    {
+        Start("scene_splash");
+        Transform logo = Obj("Logo").transform;
+        Do("wait 0.5");
+        float y = logo.position.y;
+        Do("wait 0.5");
+        Assert.NotEqual(y, logo.position.y);
+        Assert.InRange(logo.position.y, 40 - 1.7f, 40 + 1.7f);
+
+        Start("scene_intro");
+        Do("wait 5", "key space", "wait 0.1");
+        Transform arrow = Get<IntroDialog>().arrow.transform;
+        y = arrow.position.y;
+        Do("wait 0.3");
+        Assert.NotEqual(y, arrow.position.y);
+
+        Start("scene_enter");
+        Material starfield = Obj("Background").GetComponent<Renderer>().material;
+        Do("wait 1");
+        Assert.Equal(0.1f, starfield.GetTextureOffset("_MainTex").x, 2);
+        Assert.Equal(-100, Obj("Landscape").transform.position.y, 0);
+        Do("wait 1.6");
+        Assert.Equal(new Vector3(0, 0, 0), Obj("Landscape").transform.position);
+        Do("wait 1.5");
+        Assert.Equal(new Vector3(100, 0, 0), Obj("Patrol").transform.position);
+        Assert.Equal("0", Text("totalCoins"));
+        Assert.Equal(5, Obj("Main Camera").GetComponent<Camera>().orthographicSize);
+        Do("click CameraSize.SetCameraSize 8", "wait 0.1");
+        Assert.Equal(8, Obj("Main Camera").GetComponent<Camera>().orthographicSize);
+
+        Do("click StartGame.StartNewGame", "wait 1.1");
+        Assert.Equal("scene_1", Engine.ActiveScene);
+        Assert.True(Obj("Persistent"));
+        Material ground = Obj("StageBackground").GetComponent<Renderer>().material;
+        Do("wait 1");
+        float offset = ground.GetTextureOffset("_MainTex").x;
+        Assert.True(offset > 0);
+        Assert.Equal(new Vector3(0, -100, 0), Obj("Tab").transform.position);
+        Do("click TutorialBehavior.spawnFirstMob", "wait 0.1");
+        offset = ground.GetTextureOffset("_MainTex").x;
+        GameObject dummy = Get<TutorialBehavior>().dummyDrops;
+        Assert.Equal("dummy drops_2", dummy.GetComponent<SpriteRenderer>().sprite.name);
+        HeroKnightBehavior knight = Get<HeroKnightBehavior>();
+        Do("wait 0.7");
+        Assert.True(knight.ownSlashEffect.activeSelf);
+        Do("wait 0.4");
+        Assert.False(knight.ownSlashEffect.activeSelf);
+        Assert.Equal(offset, ground.GetTextureOffset("_MainTex").x);
+        int most = 0;
+        for (int i = 0; i < 40; i++)
+        {
+            Do("wait 0.1");
+            most = System.Math.Max(most, Engine.Objects.Count(o => o.name == "CoinExplosion"));
+        }
+        Assert.True(most > 0);
+        Assert.Equal(0, Engine.Objects.Count(o => o.name == "CoinExplosion"));
+        Assert.Equal(0, Engine.Objects.Count(o => o.name.StartsWith("coin_")));
+    }
 }
