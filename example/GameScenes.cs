@@ -128,30 +128,15 @@ public static class GameScenes
 
         GameObject container = Make("HeroContainer");
         HeroContainerBehavior heroes = container.AddComponent<HeroContainerBehavior>();
-        GameObject knight = Hero("HeroKnight", -64, container);
-        HeroKnightBehavior k = knight.AddComponent<HeroKnightBehavior>();
-        k.audio = knight.GetComponent<AudioSource>();
-        k.swing = Clip("swing");
-        k.damageEffect = DamageBar("KnightDamage", knight, knight);
-        Effects(k);
-        Fill(k);
-        GameObject archer = Hero("HeroArcher", -120, container);
-        HeroArcherBehavior a = archer.AddComponent<HeroArcherBehavior>();
+        HeroKnightBehavior k = Hero<HeroKnightBehavior>("HeroKnight", -64, container, "swing");
+        GameObject knight = Fill(k).gameObject;
+        HeroArcherBehavior a = Hero<HeroArcherBehavior>("HeroArcher", -120, container, "bow");
         a.knight = knight;
-        a.audio = archer.GetComponent<AudioSource>();
-        a.swing = Clip("bow");
-        a.damageEffect = DamageBar("ArcherDamage", archer, archer);
-        Effects(a);
-        Fill(a);
-        GameObject mage = Hero("HeroMage", -170, container);
-        HeroMageBehavior m = mage.AddComponent<HeroMageBehavior>();
+        GameObject archer = Fill(a).gameObject;
+        HeroMageBehavior m = Hero<HeroMageBehavior>("HeroMage", -170, container, "staff");
         m.knight = knight;
         m.archer = archer;
-        m.audio = mage.GetComponent<AudioSource>();
-        m.swing = Clip("staff");
-        m.damageEffect = DamageBar("MageDamage", mage, mage);
-        Effects(m);
-        Fill(m);
+        GameObject mage = Fill(m).gameObject;
         heroes.archer = archer;
         heroes.mage = mage;
         archer.SetActive(false);
@@ -299,13 +284,17 @@ public static class GameScenes
         return Engine.Prefab(coin);
     }
 
-    static GameObject Hero(string name, float x, GameObject container)
+    static T Hero<T>(string name, float x, GameObject container, string swing) where T : MonoBehaviour, new()
     {
         GameObject hero = Make(name, x, 120, container);
         hero.AddComponent<Animator>().AddEvent(2, 0.3f, "exitAnimation");
         hero.AddComponent<BoxCollider2D>().size = new Vector2(32, 32);
-        hero.AddComponent<AudioSource>();
-        return hero;
+        T behaviour = hero.AddComponent<T>();
+        typeof(T).GetField("audio").SetValue(behaviour, hero.AddComponent<AudioSource>());
+        typeof(T).GetField("swing").SetValue(behaviour, Clip(swing));
+        typeof(T).GetField("damageEffect").SetValue(behaviour, DamageBar(name + "Damage", hero, hero));
+        Effects(behaviour);
+        return behaviour;
     }
 
     // Effects play once when shown; their clip ends by hiding them.

@@ -20,7 +20,7 @@ namespace UnityEngine
         public static bool QuitRequested;
         public static ShowResult? NextAdResult;
         public static Action<string> SceneLoaded;
-        public static int Frames;
+        static int frames;
 
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Object> toDestroy = new List<Object>();
@@ -84,15 +84,9 @@ namespace UnityEngine
             pendingKeys.Add(key.ToLowerInvariant());
         }
 
-        public static void Run(float seconds)
-        {
-            int frames = (int)Math.Round(seconds / FrameTime);
-            for (int i = 0; i < frames; i++) Frame();
-        }
-
         public static void Frame()
         {
-            Frames++;
+            frames++;
             keysDown = pendingKeys;
             pendingKeys = new HashSet<string>();
             Time.deltaTime = FrameTime * Time.timeScale;
@@ -135,7 +129,7 @@ namespace UnityEngine
             time = unscaledTime = 0;
             Time.time = Time.deltaTime = 0;
             Time.timeScale = 1;
-            Frames = 0;
+            frames = 0;
             QuitRequested = false;
             NextAdResult = null;
             ActiveScene = "";
@@ -322,7 +316,7 @@ namespace UnityEngine
             }
         }
 
-        public static void Send(GameObject go, string message, object arg)
+        internal static void Send(GameObject go, string message, object arg)
         {
             foreach (Component c in go.components.ToArray())
             {
@@ -397,7 +391,7 @@ namespace UnityEngine
             }
             else
             {
-                r.wakeFrame = Frames + 1;
+                r.wakeFrame = frames + 1;
             }
         }
 
@@ -407,7 +401,7 @@ namespace UnityEngine
             {
                 if (r.done) continue;
                 bool ready = r.waitFor != null ? r.waitFor.done
-                    : r.wakeFrame >= 0 ? Frames >= r.wakeFrame : time + 1e-6 >= r.wakeAt;
+                    : r.wakeFrame >= 0 ? frames >= r.wakeFrame : time + 1e-6 >= r.wakeAt;
                 if (ready) Advance(r);
             }
             routines.RemoveAll(r => r.done);

@@ -47,10 +47,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-            GameObject copy = Engine.Clone(source, position);
-            if (original is GameObject) return copy as T;
-            return copy.GetComponent(original.GetType()) as T;
+            return Engine.Clone(original as GameObject, position) as T;
         }
 
         public static void Destroy(Object obj)

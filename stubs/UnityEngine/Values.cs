@@ -117,12 +117,6 @@ namespace UnityEngine
         {
             return max <= min ? min : generator.Next(min, max);
         }
-
-        // Both bounds are included for floats.
-        public static float Range(float min, float max)
-        {
-            return min + (float)generator.NextDouble() * (max - min);
-        }
     }
 
     public static class Time
