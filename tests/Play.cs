@@ -14,6 +14,7 @@ public abstract class Play
     protected void Start(string scene)
     {
         Console.SetOut(output);
+        UnityEngine.Random.InitState(1);
         Commands.Start(scene);
     }
 
