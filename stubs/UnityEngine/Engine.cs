@@ -33,7 +33,6 @@ namespace UnityEngine
         internal static HashSet<string> keysDown = new HashSet<string>();
         static string pendingScene;
         static int deferAwake;
-        static int ids;
         static double time, unscaledTime;
 
         class Routine : Coroutine
@@ -53,11 +52,6 @@ namespace UnityEngine
             public float repeat;
             public Action act;
             public Object owner;
-        }
-
-        internal static int NextId()
-        {
-            return ++ids;
         }
 
         internal static void Register(GameObject go)
@@ -135,31 +129,28 @@ namespace UnityEngine
             ActiveScene = "";
         }
 
+        static bool Known(string name)
+        {
+            if (Scenes.ContainsKey(name)) return true;
+            Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
+            return false;
+        }
+
         internal static void RequestLoad(string name)
         {
-            if (!Scenes.ContainsKey(name))
-            {
-                Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
-                return;
-            }
-            pendingScene = name;
+            if (Known(name)) pendingScene = name;
         }
 
         public static void LoadScene(string name)
         {
-            Action build;
-            if (!Scenes.TryGetValue(name, out build))
-            {
-                Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
-                return;
-            }
+            if (!Known(name)) return;
             foreach (GameObject go in objects.ToArray())
                 if (!RootOf(go).keep) DestroyNow(go);
             ActiveScene = Scenes.Keys.First(k => string.Equals(k, name, StringComparison.OrdinalIgnoreCase));
             if (SceneLoaded != null) SceneLoaded(ActiveScene);
             int first = objects.Count;
             deferAwake++;
-            build();
+            Scenes[name]();
             deferAwake--;
             List<GameObject> made = objects.Skip(first).ToList();
             foreach (GameObject go in made) if (go.activeInHierarchy) Activated(go);
@@ -231,11 +222,13 @@ namespace UnityEngine
 
         internal static void Added(Component c)
         {
-            if (deferAwake == 0 && c.gameObject.activeInHierarchy)
-            {
-                if (c is MonoBehaviour b) Awake(b);
-                if (c is Animator a) a.Restart();
-            }
+            if (deferAwake == 0 && c.gameObject.activeInHierarchy) Wake(c);
+        }
+
+        static void Wake(Component c)
+        {
+            if (c is MonoBehaviour b) Awake(b);
+            if (c is Animator a) a.Restart();
         }
 
         internal static List<GameObject> ActiveTree(GameObject go)
@@ -256,11 +249,7 @@ namespace UnityEngine
 
         static void Activated(GameObject go)
         {
-            foreach (Component c in go.components.ToArray())
-            {
-                if (c is MonoBehaviour b) Awake(b);
-                if (c is Animator a) a.Restart();
-            }
+            foreach (Component c in go.components.ToArray()) Wake(c);
         }
 
         static void Deactivated(GameObject go)
@@ -286,16 +275,10 @@ namespace UnityEngine
 
         static void RunStarts()
         {
-            foreach (GameObject go in objects.ToArray())
-                foreach (Component c in go.components.ToArray())
-                    if (c is MonoBehaviour b && b.enabled && go.activeInHierarchy && !b.started)
-                    {
-                        Awake(b);
-                        b.started = true;
-                        Call(b, "Start");
-                    }
+            Broadcast(null);
         }
 
+        // Each active behaviour gets Awake and Start first if it has not had them, then message.
         static void Broadcast(string message)
         {
             foreach (GameObject go in objects.ToArray())
@@ -311,7 +294,7 @@ namespace UnityEngine
                         b.started = true;
                         Call(b, "Start");
                     }
-                    if (go.activeInHierarchy) Call(b, message);
+                    if (message != null && go.activeInHierarchy) Call(b, message);
                 }
             }
         }

@@ -69,7 +69,6 @@ namespace UnityEngine
         internal bool activeField = true;
         internal bool isPrefab;
         internal bool keep;
-        internal readonly int id;
         public string tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
@@ -77,7 +76,6 @@ namespace UnityEngine
         public GameObject(string name)
         {
             this.name = name;
-            id = Engine.NextId();
             Attach(new Transform());
             Engine.Register(this);
         }
