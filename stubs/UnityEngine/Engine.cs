@@ -156,7 +156,7 @@ namespace UnityEngine
             foreach (GameObject go in made) if (go.activeInHierarchy) Activated(go);
         }
 
-        static GameObject RootOf(GameObject go)
+        internal static GameObject RootOf(GameObject go)
         {
             while (go.transform.parentField) go = go.transform.parentField.gameObject;
             return go;

@@ -57,9 +57,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject ?? ((Component)target).gameObject;
-            while (go.transform.parent) go = go.transform.parent.gameObject;
-            go.keep = true;
+            Engine.RootOf(target as GameObject ?? ((Component)target).gameObject).keep = true;
         }
     }
 
@@ -117,13 +115,6 @@ namespace UnityEngine
             foreach (Component c in components)
                 if (c is T t) list.Add(t);
             return list.ToArray();
-        }
-
-        internal Component GetComponent(Type type)
-        {
-            foreach (Component c in components)
-                if (type.IsInstanceOfType(c)) return c;
-            return null;
         }
 
         public T AddComponent<T>() where T : Component, new()
