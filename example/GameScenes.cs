@@ -120,7 +120,7 @@ public static class GameScenes
         LevelDetails details = Make("LevelDetails").AddComponent<LevelDetails>();
         details.currentLevelNum = n;
         details.currentSceneName = scene;
-        details.nextSceneName = n < 6 ? "scene_" + (n + 1) : "";
+        details.nextSceneName = n < 6 ? "scene_" + (n + 1) : "scene_6";
         GameObject variables = Variables();
         Make("Dungeon").AddComponent<DungeonBehavior>();
         Fader();

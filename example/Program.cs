@@ -119,6 +119,14 @@ public static class Commands
                 Console.WriteLine("    " + f.Name + " = " + Format(f.GetValue(c)));
             foreach (PropertyInfo p in c.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
                 if (p.CanRead && p.GetIndexParameters().Length == 0) Console.WriteLine("    " + p.Name + " = " + Format(p.GetValue(c)));
+            if (c is Animator animator) Console.WriteLine("    AnimState = " + animator.GetInteger("AnimState"));
+            if (c is Renderer renderer)
+            {
+                Material material = renderer.material;
+                Color color = material.color;
+                Console.WriteLine("    material offset = " + material.GetTextureOffset("_MainTex"));
+                Console.WriteLine("    material color = (" + string.Join(", ", new[] { color.r, color.g, color.b, color.a }.Select(v => Format(v))) + ")");
+            }
         }
     }
 

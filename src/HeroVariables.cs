@@ -1011,12 +1011,13 @@ public class HeroVariables : MonoBehaviour
         }
     }
     /// <summary>
-    /// Only stops playback. It leaves bgPlaying set, so Update restarts the track through the
-    /// clip-swap path only if the clip differs.
+    /// Stops playback and clears bgPlaying, so Update starts the scene's track again through its
+    /// play*Bg helper once ads is cleared.
     /// </summary>
     public void stopMusic()
     {
         this.backgroundMusic.Stop();
+        this.bgPlaying = false;
     }
 
     public void playMusic()

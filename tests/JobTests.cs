@@ -241,24 +241,26 @@ public class JobTests : Play
     [Fact]
     public void Boss_AfterTheQuotaItsDeathOpensTheNextStage()
     {
-        ContinueAt(2, 0, 100);
+        ContinueAt(6, 0, 100);
         EnemySpawner spawner = Get<EnemySpawner>();
         spawner.maxMobsPerStage = 0;
-        Do("wait 2");
-        GameObject boss = GameObject.FindGameObjectWithTag("Enemy");
-        Assert.Equal("BOSS WASP", boss.GetComponent<EnemyBehavior>().mobName);
+        Do("wait 3");
+        EnemyBehavior boss = GameObject.FindGameObjectWithTag("Enemy").GetComponent<EnemyBehavior>();
+        Assert.Equal("BOSS TAURUS", boss.mobName);
         Assert.True(spawner.bossTime);
-        Do("wait 2");
-        Assert.Equal(7, PlayerPrefs.GetInt("dungeonLvl"));
-        Assert.Equal(3, PlayerPrefs.GetInt("stageNum"));
+        boss.lifes = 1;
         Do("wait 1.5");
-        Assert.Equal("scene_3", Engine.ActiveScene);
+        Assert.Equal(19, PlayerPrefs.GetInt("dungeonLvl"));
+        Assert.Equal(7, PlayerPrefs.GetInt("stageNum"));
+        Do("wait 1.5");
+        Assert.Equal("scene_6", Engine.ActiveScene);
+        Assert.Equal(28, Vars.mobLvl);
     }
 
     [Fact]
     public void Chests_StopTheKnightOpenForCoinsOrVanish()
     {
-        ContinueAt(1);
+        ContinueAt(1, 0, 3, true);
         EnemySpawner spawner = Get<EnemySpawner>();
         HeroKnightBehavior knight = Get<HeroKnightBehavior>();
         Do("wait 9");
@@ -282,13 +284,17 @@ public class JobTests : Play
         Assert.NotNull(GameObject.FindGameObjectWithTag("Enemy"));
 
         spawner.count = 2;
-        Do("wait 3");
+        Do("wait 2");
         Assert.True(chest.activeSelf);
-        Do("wait 7.5");
+        Do("wait 7.7");
         Assert.True(chest.activeSelf);
-        Do("wait 0.6");
+        Do("wait 0.3");
         Assert.False(chest.activeSelf);
         Assert.NotNull(GameObject.FindGameObjectWithTag("Enemy"));
+        HeroArcherBehavior archer = Get<HeroArcherBehavior>();
+        archer.sharp_arrows = 5;
+        Do("wait 3");
+        Assert.True(archer.sharp_arrows < 5);
     }
 
     [Fact]
@@ -475,6 +481,7 @@ public class JobTests : Play
         Assert.Equal("scene_2", Engine.ActiveScene);
 
         ContinueAt(6);
+        Get<LevelDetails>().nextSceneName = "";
         Do("wait 1.2", "click TutorialBehavior.proceedToNextLvl", "wait 2");
         Assert.Contains("Please fill nextSceneName value", output.ToString());
         Assert.Equal("scene_6", Engine.ActiveScene);
@@ -492,10 +499,12 @@ public class JobTests : Play
         Do("wait 0.6");
         Assert.Equal(1, Time.timeScale);
         Assert.False(Vars.ads);
+        Assert.True(Vars.backgroundMusic.isPlaying);
         Assert.Equal(1500, Vars.current_coins);
         Do("ad skipped", "click unityAds.ShowRewardedAd", "wait 1.1", "ad failed", "click unityAds.ShowRewardedAd", "wait 1.1");
         Assert.Equal(1500, Vars.current_coins);
         Assert.Equal(1, Time.timeScale);
+        Assert.True(Vars.backgroundMusic.isPlaying);
         Vars.current_coins = 99999500;
         Do("click unityAds.ShowRewardedAd", "wait 1.1");
         Assert.Equal(99999999, Vars.current_coins);

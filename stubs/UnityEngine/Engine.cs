@@ -27,7 +27,6 @@ namespace UnityEngine
         static readonly List<Routine> routines = new List<Routine>();
         static readonly List<Timer> timers = new List<Timer>();
         static readonly HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
-        static readonly List<(Collider2D, Collider2D)> pendingExits = new List<(Collider2D, Collider2D)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static HashSet<string> pendingKeys = new HashSet<string>();
         internal static HashSet<string> keysDown = new HashSet<string>();
@@ -114,7 +113,6 @@ namespace UnityEngine
             routines.Clear();
             timers.Clear();
             contacts.Clear();
-            pendingExits.Clear();
             pendingKeys.Clear();
             keysDown.Clear();
             PlayerPrefs.DeleteAll();
@@ -132,7 +130,7 @@ namespace UnityEngine
         static bool Known(string name)
         {
             if (Scenes.ContainsKey(name)) return true;
-            Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
+            Debug.LogError("No scene named '" + name + "' is in the scene table");
             return false;
         }
 
@@ -144,6 +142,7 @@ namespace UnityEngine
         public static void LoadScene(string name)
         {
             if (!Known(name)) return;
+            contacts.RemoveWhere(pair => !RootOf(pair.Item1.gameObject).keep || !RootOf(pair.Item2.gameObject).keep);
             foreach (GameObject go in objects.ToArray())
                 if (!RootOf(go).keep) DestroyNow(go);
             ActiveScene = Scenes.Keys.First(k => string.Equals(k, name, StringComparison.OrdinalIgnoreCase));
@@ -260,8 +259,8 @@ namespace UnityEngine
                 if (pair.Item1.gameObject == go || pair.Item2.gameObject == go)
                 {
                     contacts.Remove(pair);
-                    if (pair.Item1.gameObject != go) pendingExits.Add((pair.Item1, pair.Item2));
-                    if (pair.Item2.gameObject != go) pendingExits.Add((pair.Item2, pair.Item1));
+                    if (pair.Item1.gameObject != go) Send(pair.Item1.gameObject, "OnTriggerExit2D", pair.Item2);
+                    if (pair.Item2.gameObject != go) Send(pair.Item2.gameObject, "OnTriggerExit2D", pair.Item1);
                 }
             }
         }
@@ -339,7 +338,7 @@ namespace UnityEngine
         {
             if (!owner.gameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+                Debug.LogError("Cannot start a coroutine on '" + owner.name + "': the object is inactive");
                 return null;
             }
             var r = new Routine { owner = owner, body = body };
@@ -418,9 +417,6 @@ namespace UnityEngine
 
         static void Triggers()
         {
-            foreach ((Collider2D receiver, Collider2D other) in pendingExits.ToArray())
-                if (receiver.gameObject.activeInHierarchy) Send(receiver.gameObject, "OnTriggerExit2D", other);
-            pendingExits.Clear();
             foreach ((Collider2D a, Collider2D b) in contacts.ToArray())
             {
                 if (Overlap(a, b)) continue;
