@@ -33,8 +33,11 @@ public class CutsceneBehavior : MonoBehaviour {
         yield return new WaitForSeconds(1f);
         while (true) {
             // NEWLINE markers become real line breaks before the length checks, so the counts
-            // match the shown text.
+            // match the shown text; a skip counted on the longer line is cut back to it.
             strings[stringIndex] = strings[stringIndex].Replace("NEWLINE", "\n");
+            if (charIndex > strings[stringIndex].Length) {
+                charIndex = strings[stringIndex].Length;
+            }
             yield return new WaitForSeconds(speed);
             // charIndex may reach Length, so Substring shows the whole line.
             if (charIndex <= strings[stringIndex].Length) {

@@ -159,8 +159,9 @@ public class DamageTextbar : MonoBehaviour
         secondDigit.active = true;
         thirdDigit.active = true;
         fourthDigit.active = true;
-        // Clearing the flag lets Update schedule a fresh hide once the number reaches its target
-        // again.
+        // The last number's pending hide is stopped, and clearing the flag lets Update schedule a
+        // fresh hide once the number reaches its target again.
+        StopAllCoroutines();
         disabled = false;
         }
 

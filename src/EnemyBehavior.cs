@@ -778,10 +778,10 @@ public class EnemyBehavior : MonoBehaviour
         }
 
         // Every special attack stuns for 5 seconds, and the stun is set even if the enemy is
-        // already dead. Overlapping stuns each start their own timer, so the earliest timer to
-        // finish clears the flag.
+        // already dead. A new stun restarts the timer.
         stun = true;
-        StartCoroutine(exitStunEffect());
+        StopCoroutine("exitStunEffect");
+        StartCoroutine("exitStunEffect");
 
         if (!death)
         {
@@ -825,7 +825,8 @@ public class EnemyBehavior : MonoBehaviour
     public void dealSpecialAttack(int damage, string name)
     {
         stun = true;
-        StartCoroutine(exitStunEffect());
+        StopCoroutine("exitStunEffect");
+        StartCoroutine("exitStunEffect");
 
         if (!death)
         {

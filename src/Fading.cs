@@ -45,7 +45,8 @@ public class Fading : MonoBehaviour
 	}
 
 	public void FadeIn() {
-        // fades the panel in and then loads nextLevelName
+        // fades the panel in and then loads nextLevelName; a fade-out still running is stopped
+        StopAllCoroutines();
         StartCoroutine(DoFadeIn());
     }
     IEnumerator DoFadeIn() {

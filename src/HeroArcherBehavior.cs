@@ -383,7 +383,7 @@ public class HeroArcherBehavior : MonoBehaviour
         }
 
         hpBar.sizeDelta = new Vector2(barW, hpBar.sizeDelta.y);
-        spBar.sizeDelta = new Vector2(spW, hpBar.sizeDelta.y);
+        spBar.sizeDelta = new Vector2(spW, spBar.sizeDelta.y);
         //---------------------------update text and ui
 
         attackTime = basicTime;
@@ -442,6 +442,7 @@ public class HeroArcherBehavior : MonoBehaviour
             else
             {
                 called = false;
+                attacking = false;
             }
         }
     }
@@ -610,21 +611,18 @@ public class HeroArcherBehavior : MonoBehaviour
         healEffect.active = true;
     }
 
-    /// <summary>
-    /// Fills the bar without saving to PlayerPrefs, so the saved value updates on the next
-    /// increaseSp or special use.
-    /// </summary>
     public void restoreSpByPrise()
     {
         sp = maxSp;
+        PlayerPrefs.SetInt("archerSp", sp);
         spEffect.active = true;
     }
 
     void FixedUpdate()
     {
         // The archer moves and stops with the knight. When the knight stands and an enemy is in
-        // range, one attack cycle begins. attacking stays true until exitAnimation or the branch
-        // below clears it.
+        // range, one attack cycle begins. attacking stays true until exitAnimation, an abandoned
+        // shot or the branch below clears it.
         standing = knight.GetComponent<HeroKnightBehavior>().standing;
         range = knight.GetComponent<HeroKnightBehavior>().range;
         chest = knight.GetComponent<HeroKnightBehavior>().is_chest;
@@ -972,7 +970,7 @@ public class HeroArcherBehavior : MonoBehaviour
         }
 
         hpBar.sizeDelta = new Vector2(barW, hpBar.sizeDelta.y);
-        spBar.sizeDelta = new Vector2(spW, hpBar.sizeDelta.y);
+        spBar.sizeDelta = new Vector2(spW, spBar.sizeDelta.y);
         // Health may already be negative after a killing hit. This keeps the text from showing it
         // on the next step.
         if (lifes < 0)

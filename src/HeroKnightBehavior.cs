@@ -292,8 +292,7 @@ public class HeroKnightBehavior : MonoBehaviour {
         }
 
         hpBar.sizeDelta = new Vector2(hp_x_size, hpBar.sizeDelta.y);
-        // The SP bar copies the HP bar's height.
-        spBar.sizeDelta = new Vector2(sp_x_size, hpBar.sizeDelta.y);
+        spBar.sizeDelta = new Vector2(sp_x_size, spBar.sizeDelta.y);
     }
     
     /// <summary>
@@ -302,6 +301,7 @@ public class HeroKnightBehavior : MonoBehaviour {
     void OnTriggerEnter2D(Collider2D target) {
         if (target.gameObject.tag == "Enemy"){
             standing = true;
+            this.target = target.gameObject;
             string heroName = "Knight";
             if (!can_bash){
                 target.GetComponent<EnemyBehavior>().dealDamage(damage, heroName);
@@ -367,8 +367,8 @@ public class HeroKnightBehavior : MonoBehaviour {
         if (standing && !is_chest && !death){
             animator.SetInteger("AnimState", 2);
             
-            // Hits the first object tagged Enemy, which may differ from the collider touched.
-            GameObject target = GameObject.FindGameObjectWithTag("Enemy");
+            // Hits the enemy the knight last touched.
+            GameObject target = this.target;
             
             string heroName = "Knight";
             
@@ -458,7 +458,7 @@ public class HeroKnightBehavior : MonoBehaviour {
             variables.GetComponent<HeroVariables>().swordmanSkillSfx();
         }
         if (can_bash && standing){
-            GameObject target = GameObject.FindGameObjectWithTag("Enemy");
+            GameObject target = this.target;
             string heroName = "Knight";
             int spAttack = damage * 2;
             target.GetComponent<EnemyBehavior>().dealSpecialAttack(spAttack, heroName);
@@ -507,12 +507,9 @@ public class HeroKnightBehavior : MonoBehaviour {
         healEffect.active = true;
     }
     
-    /// <summary>
-    /// The refilled gauge is not written to PlayerPrefs, so it is only saved by the next increaseSp
-    /// or skill use.
-    /// </summary>
     public void restoreSpByPrise(){
         sp = maxSp;
+        PlayerPrefs.SetInt("knightSp", sp);
         spEffect.active = true;
     }
     
@@ -767,7 +764,7 @@ public class HeroKnightBehavior : MonoBehaviour {
         }
 
         hpBar.sizeDelta = new Vector2(hp_x_size, hpBar.sizeDelta.y);
-        spBar.sizeDelta = new Vector2(sp_x_size, hpBar.sizeDelta.y);
+        spBar.sizeDelta = new Vector2(sp_x_size, spBar.sizeDelta.y);
 
         // Lives are already floored at 0 above, so this death check needs a negative value that
         // the branch above leaves.

@@ -277,8 +277,7 @@ public class HeroMageBehavior : MonoBehaviour {
             l5 = ((sp * 176) / maxSp);
         } else { sp = 0; }
         hpBar.sizeDelta = new Vector2(l4, hpBar.sizeDelta.y);
-        // Both bars take the hp bar's height.
-        spBar.sizeDelta = new Vector2(l5, hpBar.sizeDelta.y);
+        spBar.sizeDelta = new Vector2(l5, spBar.sizeDelta.y);
         attackTime = basicTime;
         standing = knight.GetComponent<HeroKnightBehavior>().standing;
         animator = GetComponent<Animator>();
@@ -312,6 +311,7 @@ public class HeroMageBehavior : MonoBehaviour {
                 }
             } else {
                 called = false;
+                attacking = false;
             }
         }
     }
@@ -426,6 +426,7 @@ public class HeroMageBehavior : MonoBehaviour {
     }
     public void restoreSpByPrise() {
         sp = maxSp;
+        PlayerPrefs.SetInt("mageSp", sp);
         spEffect.active = true;
     }
     public void showOwnSlashEffect() {
@@ -676,7 +677,7 @@ public class HeroMageBehavior : MonoBehaviour {
             l5 = ((sp * 176) / maxSp);
         } else { sp = 0; }
         hpBar.sizeDelta = new Vector2(l4, hpBar.sizeDelta.y);
-        spBar.sizeDelta = new Vector2(l5, hpBar.sizeDelta.y);
+        spBar.sizeDelta = new Vector2(l5, spBar.sizeDelta.y);
         // Runs after the bar update, so a negative lifes from a killing hit is shown once before
         // being clamped.
         if (lifes < 0) {

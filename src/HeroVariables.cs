@@ -142,6 +142,7 @@ public class HeroVariables : MonoBehaviour
         this.current_coins = 100100100;
         this.coins = this.current_coins;
         this.mobLvl = PlayerPrefs.GetInt("mobLvl");
+        this.dungeonLvl = PlayerPrefs.GetInt("dungeonLvl");
         int isFirstTime = PlayerPrefs.GetInt("firstTime");
         if (isFirstTime == 0)
         {
@@ -226,6 +227,7 @@ public class HeroVariables : MonoBehaviour
                 this.current_coins = PlayerPrefs.GetInt("currentCoins");
                 this.coins = this.current_coins;
                 this.mobLvl = PlayerPrefs.GetInt("mobLvl");
+                this.dungeonLvl = PlayerPrefs.GetInt("dungeonLvl");
                 int isFirstTime = PlayerPrefs.GetInt("firstTime");
                 if (isFirstTime == 0)
                 {
@@ -273,8 +275,6 @@ public class HeroVariables : MonoBehaviour
                 this.mageLvl = PlayerPrefs.GetInt("mageLvl");
                 this.staffLvl = PlayerPrefs.GetInt("staffLvl");
 
-                // Only this branch reads dungeonLvl back into the field. The reset branches store
-                // 1 in prefs but leave the field as it was.
                 this.dungeonLvl = PlayerPrefs.GetInt("dungeonLvl");
 
                 this.current_coins = PlayerPrefs.GetInt("currentCoins");
@@ -354,6 +354,7 @@ public class HeroVariables : MonoBehaviour
             this.current_coins = 100100100;
             this.coins = this.current_coins;
             this.mobLvl = PlayerPrefs.GetInt("mobLvl");
+            this.dungeonLvl = PlayerPrefs.GetInt("dungeonLvl");
             int isFirstTime = PlayerPrefs.GetInt("firstTime");
             if (isFirstTime == 0)
             {
@@ -811,6 +812,7 @@ public class HeroVariables : MonoBehaviour
         this.coins = this.current_coins;
         this.current_coins -= tax;
         this.coins -= tax;
+        PlayerPrefs.SetInt("currentCoins", this.current_coins);
         if (this.fxActive == true)
         {
             this.backgroundEffects.clip = this.upgrade;

@@ -31,8 +31,13 @@ public class IntroDialog : MonoBehaviour
         yield return new WaitForSeconds(1);
         while (true)
             {
-            // Each line has NEWLINE replaced with a line break before it is typed.
+            // Each line has NEWLINE replaced with a line break before it is typed; a skip counted
+            // on the longer line is cut back to it.
             strings[stringIndex] = strings[stringIndex].Replace("NEWLINE", "\n");
+            if (charIndex > strings[stringIndex].Length)
+                {
+                charIndex = strings[stringIndex].Length;
+                }
             yield return new WaitForSeconds(speed);
             // Since Substring length may equal the string length, the check uses <= to show the
             // full line.

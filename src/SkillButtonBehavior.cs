@@ -310,8 +310,8 @@ public class SkillButtonBehavior : MonoBehaviour
                 knight_cost = 99999999;
             }
         }
-        // Tier multiplier by level band. Example: lvl 12 gives (10+11)*8*3 = 504. Levels 40 to 49
-        // and levels below 5 fall through every branch and keep a multiplier of 1.
+        // Tier multiplier by level band. Example: lvl 12 gives (10+11)*8*3 = 504. Levels below 5
+        // fall through every branch and keep a multiplier of 1.
         if (knightLvl >= 5 && knightLvl < 10)
         {
             knight_cost = knight_cost * 2;
@@ -323,7 +323,7 @@ public class SkillButtonBehavior : MonoBehaviour
         {
             knight_cost = knight_cost * 4;
         }
-        else if (knightLvl >= 30 && knightLvl < 40)
+        else if (knightLvl >= 30 && knightLvl < 50)
         {
             knight_cost = knight_cost * 5;
         }
@@ -567,7 +567,7 @@ public class SkillButtonBehavior : MonoBehaviour
             {
                 archer_cost = archer_cost * 4;
             }
-            else if (archerLvl >= 30 && archerLvl < 40)
+            else if (archerLvl >= 30 && archerLvl < 50)
             {
                 archer_cost = archer_cost * 5;
             }
@@ -841,7 +841,7 @@ public class SkillButtonBehavior : MonoBehaviour
             {
                 mage_cost = mage_cost * 4;
             }
-            else if (mageLvl >= 30 && mageLvl < 40)
+            else if (mageLvl >= 30 && mageLvl < 50)
             {
                 mage_cost = mage_cost * 5;
             }

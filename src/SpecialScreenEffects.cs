@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Drives a full-screen fade overlay and one-shot banners. Each start method resets t and sets
-/// fade_in so the overlay fades in.
+/// fade_in so the overlay fades in, and fades it out again after 3 seconds.
 /// </summary>
 public class SpecialScreenEffects : MonoBehaviour 
 {
@@ -37,7 +37,6 @@ public class SpecialScreenEffects : MonoBehaviour
         fade_in = true;
 
         
-        // Only this path clears fade_in. The banner starters leave the overlay faded in.
         StartCoroutine(exitSpecialEffect());
     }
 
@@ -56,6 +55,7 @@ public class SpecialScreenEffects : MonoBehaviour
 
         
         StartCoroutine(screenHeal());
+        StartCoroutine(exitSpecialEffect());
     }
 
     IEnumerator screenHeal()
@@ -82,6 +82,7 @@ public class SpecialScreenEffects : MonoBehaviour
 
         
         StartCoroutine(screenSp());
+        StartCoroutine(exitSpecialEffect());
     }
 
     IEnumerator screenSp()
@@ -105,6 +106,7 @@ public class SpecialScreenEffects : MonoBehaviour
 
         
         StartCoroutine(screenReveal());
+        StartCoroutine(exitSpecialEffect());
     }
 
     IEnumerator screenReveal()
@@ -128,6 +130,7 @@ public class SpecialScreenEffects : MonoBehaviour
 
         
         StartCoroutine(screenXfive());
+        StartCoroutine(exitSpecialEffect());
     }
 
     IEnumerator screenXfive()
@@ -150,6 +153,7 @@ public class SpecialScreenEffects : MonoBehaviour
         fade_in = true;
 
         StartCoroutine(screenJackpot());
+        StartCoroutine(exitSpecialEffect());
     }
 
     IEnumerator screenJackpot()

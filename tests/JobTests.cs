@@ -40,6 +40,10 @@ public class JobTests : Play
         Assert.Equal("scene_1", PlayerPrefs.GetString("currentStage"));
         Do("wait 2");
         Assert.Equal("scene_1", Engine.ActiveScene);
+
+        ContinueAt(4);
+        Do("wait 1.2", "click StartGame.proceedToMain", "wait 1.2", "click StartGame.StartNewGame");
+        Assert.Equal(1, Vars.dungeonLvl);
     }
 
     [Fact]
@@ -119,6 +123,10 @@ public class JobTests : Play
         Assert.Equal("scene_1", Engine.ActiveScene);
         Do("wait 1.2");
         Assert.False(Obj("FadePanel").activeSelf);
+
+        Start("scene_enter");
+        Do("wait 0.2", "click StartGame.proceedToLVLOne", "wait 1.2");
+        Assert.Equal("scene_1", Engine.ActiveScene);
 
         Start("scene_intro");
         Do("wait 0.1");
@@ -284,11 +292,11 @@ public class JobTests : Play
         Assert.NotNull(GameObject.FindGameObjectWithTag("Enemy"));
 
         spawner.count = 2;
-        Do("wait 2");
+        Do("wait 1.1");
         Assert.True(chest.activeSelf);
-        Do("wait 7.7");
+        Do("wait 7.9");
         Assert.True(chest.activeSelf);
-        Do("wait 0.3");
+        Do("wait 0.2");
         Assert.False(chest.activeSelf);
         Assert.NotNull(GameObject.FindGameObjectWithTag("Enemy"));
         HeroArcherBehavior archer = Get<HeroArcherBehavior>();
@@ -571,6 +579,7 @@ public class JobTests : Play
         Assert.False(mage.death);
         Assert.Equal(15, mage.lifes);
         Assert.Equal(mage.maxSp, mage.sp);
+        Assert.Equal(new[] { knight.maxSp, archer.maxSp, mage.maxSp }, new[] { "knightSp", "archerSp", "mageSp" }.Select(PlayerPrefs.GetInt));
         Assert.Equal(700, Vars.current_coins);
 
         SpecialScreenEffects effects = Get<SpecialScreenEffects>();
@@ -589,6 +598,8 @@ public class JobTests : Play
             Assert.True(banners[i].activeSelf);
             Do("wait 2.5");
             Assert.False(banners[i].activeSelf);
+            Do("wait 0.4");
+            Assert.Equal(0, fade.color.a);
         }
     }
 

@@ -87,7 +87,7 @@ public class RuleTests : Play
             // level, level-up price, revive price
             new[] { 3, 24, 30 },
             new[] { 12, 504, 210 },
-            new[] { 45, 696, 870 },
+            new[] { 45, 3480, 870 },
         };
         foreach (int[] row in prices)
         {

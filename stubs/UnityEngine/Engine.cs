@@ -42,6 +42,7 @@ namespace UnityEngine
             public int wakeFrame;
             public Routine waitFor;
             public bool done;
+            public string name;
         }
 
         class Timer
@@ -334,17 +335,29 @@ namespace UnityEngine
             }
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator body)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator body, string name = null)
         {
             if (!owner.gameObject.activeInHierarchy)
             {
                 Debug.LogError("Cannot start a coroutine on '" + owner.name + "': the object is inactive");
                 return null;
             }
-            var r = new Routine { owner = owner, body = body };
+            var r = new Routine { owner = owner, body = body, name = name };
             routines.Add(r);
             Advance(r);
             return r;
+        }
+
+        // Ends the owner's routines; with a name, only those started under that name.
+        internal static void StopCoroutines(MonoBehaviour owner, string name)
+        {
+            foreach (Routine r in routines)
+                if (r.owner == owner && (name == null || r.name == name)) r.done = true;
+        }
+
+        internal static IEnumerator Named(MonoBehaviour owner, string name)
+        {
+            return (IEnumerator)Find(owner.GetType(), name).Invoke(owner, null);
         }
 
         static void Advance(Routine r)

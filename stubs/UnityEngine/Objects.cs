@@ -200,6 +200,21 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, routine);
         }
 
+        public Coroutine StartCoroutine(string methodName)
+        {
+            return Engine.StartCoroutine(this, Engine.Named(this, methodName), methodName);
+        }
+
+        public void StopCoroutine(string methodName)
+        {
+            Engine.StopCoroutines(this, methodName);
+        }
+
+        public void StopAllCoroutines()
+        {
+            Engine.StopCoroutines(this, null);
+        }
+
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             Engine.Schedule(this, methodName, time, repeatRate);
