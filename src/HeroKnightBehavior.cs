@@ -53,16 +53,16 @@ public class HeroKnightBehavior : MonoBehaviour {
         // i=3 gives 2+3=5.
         if (sword_lvl != 0) {
             for (int i = 0; i < sword_lvl; i++) {
-                int min_range = i-1;
-                int max_range = i;
+                int prev = i-1;
+                int next = i;
                 int extra = 0;
                 
                 if (i == sword_lvl-2) {
-                    if (min_range+max_range > 0) {
-                        extra = min_range + max_range;
+                    if (prev+next > 0) {
+                        extra = prev + next;
                     }
                 }
-                sword_damage = min_range + max_range;
+                sword_damage = prev + next;
                 sword_damage += extra;
             }
         }
@@ -75,16 +75,16 @@ public class HeroKnightBehavior : MonoBehaviour {
         // Same formula as the sword: base damage = 2*lvl-3 for lvl >= 1, e.g. lvl 6 gives 9.
         if (lvl != 0) {
             for (int i = 0; i < lvl; i++) {
-                int min_range = i-1;
-                int max_range = i;
+                int prev = i-1;
+                int next = i;
                 int extra = 0;
                 
                 if (i == lvl-2) {
-                    if (min_range+max_range > 0) {
-                        extra = min_range + max_range;
+                    if (prev+next > 0) {
+                        extra = prev + next;
                     }
                 }
-                damage = min_range + max_range;
+                damage = prev + next;
                 damage += extra;
             }
         }
@@ -94,9 +94,9 @@ public class HeroKnightBehavior : MonoBehaviour {
         // and lvl 0 keeps the previous value.
         if (lvl != 0) {
             for (int i = 0; i < lvl; i++) {
-                int min_range = i-1;
-                int max_range = i;
-                maxLifes = min_range + max_range;
+                int prev = i-1;
+                int next = i;
+                maxLifes = prev + next;
             }
         }
         maxLifes *= 5;
@@ -368,8 +368,6 @@ public class HeroKnightBehavior : MonoBehaviour {
             animator.SetInteger("AnimState", 2);
             
             // Hits the enemy the knight last touched.
-            GameObject target = this.target;
-            
             string heroName = "Knight";
             
             target.GetComponent<EnemyBehavior>().dealDamage(damage, heroName);
@@ -409,9 +407,9 @@ public class HeroKnightBehavior : MonoBehaviour {
         lvl = variables.GetComponent<HeroVariables>().knightLvl;
         if (lvl != 0) {
             for (int i = 0; i < lvl; i++) {
-                int min_range = i-1;
-                int max_range = i;
-                maxLifes = min_range + max_range;
+                int prev = i-1;
+                int next = i;
+                maxLifes = prev + next;
             }
         }
         maxLifes *= 5;
@@ -424,9 +422,9 @@ public class HeroKnightBehavior : MonoBehaviour {
         lvl = variables.GetComponent<HeroVariables>().knightLvl;
         if (lvl != 0) {
             for (int i = 0; i < lvl; i++) {
-                int min_range = i-1;
-                int max_range = i;
-                maxLifes = min_range + max_range;
+                int prev = i-1;
+                int next = i;
+                maxLifes = prev + next;
             }
         }
         maxLifes *= 5;
@@ -458,7 +456,6 @@ public class HeroKnightBehavior : MonoBehaviour {
             variables.GetComponent<HeroVariables>().swordmanSkillSfx();
         }
         if (can_bash && standing){
-            GameObject target = this.target;
             string heroName = "Knight";
             int spAttack = damage * 2;
             target.GetComponent<EnemyBehavior>().dealSpecialAttack(spAttack, heroName);
@@ -496,9 +493,9 @@ public class HeroKnightBehavior : MonoBehaviour {
         lvl = variables.GetComponent<HeroVariables>().knightLvl;
         if (lvl != 0) {
             for (int i = 0; i < lvl; i++) {
-                int min_range = i-1;
-                int max_range = i;
-                maxLifes = min_range + max_range;
+                int prev = i-1;
+                int next = i;
+                maxLifes = prev + next;
             }
         }
         maxLifes *= 5;
@@ -544,16 +541,16 @@ public class HeroKnightBehavior : MonoBehaviour {
         
         if (sword_lvl != 0) {
             for (int i = 0; i < sword_lvl; i++) {
-                int min_range = i-1;
-                int max_range = i;
+                int prev = i-1;
+                int next = i;
                 int extra = 0;
                 
                 if (i == sword_lvl-2) {
-                    if (min_range+max_range > 0) {
-                        extra = min_range + max_range;
+                    if (prev+next > 0) {
+                        extra = prev + next;
                     }
                 }
-                sword_damage = min_range + max_range;
+                sword_damage = prev + next;
                 sword_damage += extra;
             }
         }
@@ -564,25 +561,25 @@ public class HeroKnightBehavior : MonoBehaviour {
         
         if (lvl != 0) {
             for (int i = 0; i < lvl; i++) {
-                int min_range = i-1;
-                int max_range = i;
+                int prev = i-1;
+                int next = i;
                 int extra = 0;
                 
                 if (i == lvl-2) {
-                    if (min_range+max_range > 0) {
-                        extra = min_range + max_range;
+                    if (prev+next > 0) {
+                        extra = prev + next;
                     }
                 }
-                damage = min_range + max_range;
+                damage = prev + next;
                 damage += extra;
             }
         }
         
         if (lvl != 0) {
             for (int i = 0; i < lvl; i++) {
-                int min_range = i-1;
-                int max_range = i;
-                maxLifes = min_range + max_range;
+                int prev = i-1;
+                int next = i;
+                maxLifes = prev + next;
             }
         }
         maxLifes *= 5;

@@ -61,14 +61,14 @@ public class HeroMageBehavior : MonoBehaviour {
             // 2*(staff_lvl-1)-1, plus the same again when staff_lvl is 2 or less and the sum is
             // positive. Example: staff_lvl 6 gives 9.
             for (int i = 0; i < staff_lvl; i++) {
-                int l1 = (i - 1);
-                int l2 = (i);
-                int l3 = 0;
-                if (i == staff_lvl - 2 && (l1 + l2) > 0) {
-                    l3 = l1 + l2;
+                int prev = i - 1;
+                int next = i;
+                int extra = 0;
+                if (i == staff_lvl - 2 && (prev + next) > 0) {
+                    extra = prev + next;
                 }
-                staff_damage = l1 + l2;
-                staff_damage += l3;              
+                staff_damage = prev + next;
+                staff_damage += extra;              
             }
         }
         // staff_lvl 1 leaves -2 from the loop, so it is clamped to zero here.
@@ -78,14 +78,14 @@ public class HeroMageBehavior : MonoBehaviour {
         if (lvl != 0) {
             // Same last-pass rule as the staff loop: lvl 6 gives damage 9, lvl 1 gives -2.
             for (int i = 0; i < lvl; i++) {
-                int l1 = (i - 1);
-                int l2 = (i);
-                int l3 = 0;
-                if (i == lvl - 2 && (l1 + l2) > 0) {
-                    l3 = l1 + l2;
+                int prev = i - 1;
+                int next = i;
+                int extra = 0;
+                if (i == lvl - 2 && (prev + next) > 0) {
+                    extra = prev + next;
                 }
-                damage = l1 + l2;
-                damage += l3;
+                damage = prev + next;
+                damage += extra;
             }
         }
         if (lvl != 0) {
@@ -93,9 +93,9 @@ public class HeroMageBehavior : MonoBehaviour {
             // gives 9, times 5 is 45. At lvl 1 this is negative; at lvl 0 it keeps the previous
             // value.
             for (int i = 0; i < lvl; i++) {
-                int l1 = (i - 1);
-                int l2 = (i);
-                maxLifes = l1 + l2;
+                int prev = i - 1;
+                int next = i;
+                maxLifes = prev + next;
             }
         }
         maxLifes = maxLifes * 5;
@@ -266,18 +266,18 @@ public class HeroMageBehavior : MonoBehaviour {
         dmgTxt.text = "" + damage;
         hpTxt.text = "" + lifes + "/" + maxLifes ;
         spTxt.text = "" + sp + "/" + maxSp;
-        int l4 = 0;
-        int l5 = 0;
+        int hp_x_size = 0;
+        int sp_x_size = 0;
         // Bar width is scaled to a full width of 176 units. Example: 20 of 45 lives gives 78.
         // maxLifes or maxSp of zero with a positive value would divide by zero.
         if (lifes > 0) {
-            l4 = ((lifes * 176) / maxLifes);
+            hp_x_size = ((lifes * 176) / maxLifes);
         } else { lifes = 0; }
         if (sp > 0) {
-            l5 = ((sp * 176) / maxSp);
+            sp_x_size = ((sp * 176) / maxSp);
         } else { sp = 0; }
-        hpBar.sizeDelta = new Vector2(l4, hpBar.sizeDelta.y);
-        spBar.sizeDelta = new Vector2(l5, spBar.sizeDelta.y);
+        hpBar.sizeDelta = new Vector2(hp_x_size, hpBar.sizeDelta.y);
+        spBar.sizeDelta = new Vector2(sp_x_size, spBar.sizeDelta.y);
         attackTime = basicTime;
         standing = knight.GetComponent<HeroKnightBehavior>().standing;
         animator = GetComponent<Animator>();
@@ -304,8 +304,8 @@ public class HeroMageBehavior : MonoBehaviour {
                     // Assumes an object tagged Enemy exists; if none does, the lookup returns null
                     // and the call throws.
                     GameObject enemy = GameObject.FindGameObjectWithTag("Enemy");
-                    string effect = "Mage";
-                    enemy.GetComponent<EnemyBehavior>().dealDamage(damage, effect);
+                    string heroName = "Mage";
+                    enemy.GetComponent<EnemyBehavior>().dealDamage(damage, heroName);
                 } else {
                     called = false;
                 }
@@ -340,9 +340,9 @@ public class HeroMageBehavior : MonoBehaviour {
         lvl = variables.GetComponent<HeroVariables>().mageLvl;
         if (lvl != 0) {
             for (int i = 0; i < lvl; i++) {
-                int l1 = (i - 1);
-                int l2 = (i);
-                maxLifes = l1 + l2;
+                int prev = i - 1;
+                int next = i;
+                maxLifes = prev + next;
             }
         }
         maxLifes = maxLifes * 5;
@@ -362,8 +362,8 @@ public class HeroMageBehavior : MonoBehaviour {
     /// removeInvise.
     /// </summary>
     public void restoreHero() {
-        string effect = "Mage";
-        variables.GetComponent<HeroVariables>().restoreCost(effect);
+        string heroName = "Mage";
+        variables.GetComponent<HeroVariables>().restoreCost(heroName);
         restoreLife();
         death = false;
         attacking = false;
@@ -403,21 +403,21 @@ public class HeroMageBehavior : MonoBehaviour {
         lvl = variables.GetComponent<HeroVariables>().mageLvl;
         if (lvl != 0) {
             for (int i = 0; i < lvl; i++) {
-                int l1 = (i - 1);
-                int l2 = (i);
-                int l3 = 0;
+                int prev = i - 1;
+                int next = i;
+                int extra = 0;
                 if (i == lvl - 2) {
-                    l3 = l1 + l2;
+                    extra = prev + next;
                 }
-                damage = l1 + l2;
-                damage += l3;
+                damage = prev + next;
+                damage += extra;
             }
         }
         if (lvl != 0) {
             for (int i = 0; i < lvl; i++) {
-                int l1 = (i - 1);
-                int l2 = (i);
-                maxLifes = l1 + l2;
+                int prev = i - 1;
+                int next = i;
+                maxLifes = prev + next;
             }
         }
         maxLifes = maxLifes * 5;
@@ -467,41 +467,41 @@ public class HeroMageBehavior : MonoBehaviour {
             lvl = variables.GetComponent<HeroVariables>().mageLvl;
             staff_lvl = variables.GetComponent<HeroVariables>().staffLvl;
         }
-        // l0 is a local staff bonus, so the stored staff_damage is left untouched here.
-        int l0 = 0;
+        // staff_bonus is local, so the stored staff_damage is left untouched here.
+        int staff_bonus = 0;
         if (staff_lvl != 0) {
             for (int i = 0; i < staff_lvl; i++) {
-                int l1 = (i - 1);
-                int l2 = (i);
-                int l3 = 0;
+                int prev = i - 1;
+                int next = i;
+                int extra = 0;
                 if (i == staff_lvl - 2) {
-                    l3 = l1 + l2;
+                    extra = prev + next;
                 }
-                l0 = l1 + l2;
-                l0 += l3;
+                staff_bonus = prev + next;
+                staff_bonus += extra;
             }
         }
 
-        if (l0 < 0) {
-            l0 = 0;
+        if (staff_bonus < 0) {
+            staff_bonus = 0;
         }
         if(lvl != 0) {
             for(int i = 0; i < lvl; i++) {
-                int l1 = (i - 1);
-                int l2 = (i);
-                int l3 = 0;
+                int prev = i - 1;
+                int next = i;
+                int extra = 0;
                 if(i == lvl - 2) {
-                    l3 = l1 + l2;
+                    extra = prev + next;
                 }
-                damage = l1 + l2;
-                damage += l3;
+                damage = prev + next;
+                damage += extra;
             }
         }
         if (lvl != 0) {
             for (int i = 0; i < lvl; i++) {
-                int l1 = (i - 1);
-                int l2 = (i);
-               maxLifes = l1 + l2;
+                int prev = i - 1;
+                int next = i;
+               maxLifes = prev + next;
             }
         }
         maxLifes = maxLifes * 5;
@@ -624,60 +624,60 @@ public class HeroMageBehavior : MonoBehaviour {
             damage = damage + lvl;
         }
         if (staff_lvl >= 5 && staff_lvl <= 10) {
-            l0 = l0 * 3;
+            staff_bonus = staff_bonus * 3;
         } else if (staff_lvl > 10 && staff_lvl <= 20) {
-            l0 = l0 * 4;
+            staff_bonus = staff_bonus * 4;
         } else if (staff_lvl > 20 && staff_lvl <= 30) {
-            l0 = l0 * 5;
+            staff_bonus = staff_bonus * 5;
         } else if (staff_lvl > 30 && staff_lvl <= 40) {
-            l0 = l0 * 6;
+            staff_bonus = staff_bonus * 6;
         } else if (staff_lvl > 40 && staff_lvl <= 50) {
-            l0 = l0 * 7;
+            staff_bonus = staff_bonus * 7;
         } else if (staff_lvl > 50 && staff_lvl <= 60) {
-            l0 = l0 * 8;
+            staff_bonus = staff_bonus * 8;
         } else if (staff_lvl > 60 && staff_lvl <= 70) {
-            l0 = l0 * 9;
+            staff_bonus = staff_bonus * 9;
         } else if (staff_lvl > 70 && staff_lvl <= 80) {
-            l0 = l0 * 10;
+            staff_bonus = staff_bonus * 10;
         } else if (staff_lvl > 80 && staff_lvl <= 90) {
-            l0 = l0 * 11;
+            staff_bonus = staff_bonus * 11;
         } else if (staff_lvl > 90 && staff_lvl <= 100) {
-            l0 = l0 * 12;
+            staff_bonus = staff_bonus * 12;
         } else if (staff_lvl > 100 && staff_lvl <= 200) {
-            l0 = l0 * 20;
+            staff_bonus = staff_bonus * 20;
         } else if (staff_lvl > 200 && staff_lvl <= 300) {
-            l0 = l0 * 30;
+            staff_bonus = staff_bonus * 30;
         } else if (staff_lvl > 300 && staff_lvl <= 400) {
-            l0 = l0 * 40;
+            staff_bonus = staff_bonus * 40;
         } else if (staff_lvl > 400 && staff_lvl <= 500) {
-            l0 = l0 * 50;
+            staff_bonus = staff_bonus * 50;
         } else if (staff_lvl > 500 && staff_lvl <= 600) {
-            l0 = l0 * 60;
+            staff_bonus = staff_bonus * 60;
         } else if (staff_lvl > 600 && staff_lvl <= 700) {
-            l0 = l0 * 70;
+            staff_bonus = staff_bonus * 70;
         } else if (staff_lvl > 700 && staff_lvl <= 800) {
-            l0 = l0 * 80;
+            staff_bonus = staff_bonus * 80;
         } else if (staff_lvl > 800 && staff_lvl <= 900) {
-            l0 = l0 * 90;
+            staff_bonus = staff_bonus * 90;
         } else if (staff_lvl > 900) {
-            l0 = l0 * 99;
+            staff_bonus = staff_bonus * 99;
         }
-        damage += l0;
+        damage += staff_bonus;
         if (damage > 9999) { damage = 9999; }
         lvlTxt.text = "" + (lvl - 2);
         dmgTxt.text = "" + damage;
         hpTxt.text = "" + lifes + "/" + maxLifes;
         spTxt.text = "" + sp + "/" + maxSp;
-        int l4 = 0;
-        int l5 = 0;
+        int hp_x_size = 0;
+        int sp_x_size = 0;
         if (lifes > 0) {
-            l4 = ((lifes * 176) / maxLifes);
+            hp_x_size = ((lifes * 176) / maxLifes);
         } else { lifes = 0; }
         if (sp > 0) {
-            l5 = ((sp * 176) / maxSp);
+            sp_x_size = ((sp * 176) / maxSp);
         } else { sp = 0; }
-        hpBar.sizeDelta = new Vector2(l4, hpBar.sizeDelta.y);
-        spBar.sizeDelta = new Vector2(l5, spBar.sizeDelta.y);
+        hpBar.sizeDelta = new Vector2(hp_x_size, hpBar.sizeDelta.y);
+        spBar.sizeDelta = new Vector2(sp_x_size, spBar.sizeDelta.y);
         // Runs after the bar update, so a negative lifes from a killing hit is shown once before
         // being clamped.
         if (lifes < 0) {
