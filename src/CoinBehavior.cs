@@ -86,15 +86,15 @@ public class CoinBehavior : MonoBehaviour {
         // run; from 5 up it is 2*(2*lvl-3). Example: lvl 6 gives 18, lvl 4 gives 3.
         if(lvl < 5) {
             for (int i = 0; i < lvl - 1; i++) {
-                int l1 = (i - 1);
-                int l2 = (i);
-                lvlReward = l1 + l2;
+                int prev = i - 1;
+                int next = i;
+                lvlReward = prev + next;
             }
         }else {
             for (int i = 0; i < lvl; i++) {
-                int l1 = (i - 1);
-                int l2 = (i);
-                lvlReward = l1 + l2;
+                int prev = i - 1;
+                int next = i;
+                lvlReward = prev + next;
                 lvlReward = lvlReward * 2;
             }
         }

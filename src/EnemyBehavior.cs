@@ -82,9 +82,9 @@ public class EnemyBehavior : MonoBehaviour
                 // Only the last pass of this loop counts, so damage becomes 2*mobLvl - 3 and is
                 // not halved here. FixedUpdate replaces it with the halved, floored value on the
                 // next physics step.
-                int fib1 = i - 1;
-                int fib2 = i;
-                damage = fib1 + fib2;
+                int prev = i - 1;
+                int next = i;
+                damage = prev + next;
             }
 
             //enemy lifes calculations
@@ -419,10 +419,9 @@ public class EnemyBehavior : MonoBehaviour
             hpTxt.text = mobName + " " + lifes + "/" + maxLifes;
 
             //update hp bar
-            var temp = (lifes * 320) / maxLifes;
             // Precondition: maxLifes must be nonzero here. At level 5, for example, 8 of 8 lives
             // gives the full width of 320.
-            hpBar.sizeDelta = new Vector2(temp, hpBar.sizeDelta.y);
+            hpBar.sizeDelta = new Vector2((lifes * 320) / maxLifes, hpBar.sizeDelta.y);
 
             // initialize idle->attack timer
             StartCoroutine(startAttack());
@@ -445,9 +444,9 @@ public class EnemyBehavior : MonoBehaviour
             //enemy damage calculations
             for (int i = 0; i < mobLvl; i++)
             {
-                int fib1 = i - 1;
-                int fib2 = i;
-                damage = fib1 + fib2;
+                int prev = i - 1;
+                int next = i;
+                damage = prev + next;
             }
 
             //enemy lifes calculations
@@ -771,8 +770,7 @@ public class EnemyBehavior : MonoBehaviour
             hpTxt.text = mobName + " " + lifes + "/" + maxLifes;
 
             //update hp bar
-            var temp = (lifes * 320) / maxLifes;
-            hpBar.sizeDelta = new Vector2(temp, hpBar.sizeDelta.y);
+            hpBar.sizeDelta = new Vector2((lifes * 320) / maxLifes, hpBar.sizeDelta.y);
 
             StartCoroutine(startAttack());
         }
@@ -1155,9 +1153,9 @@ public class EnemyBehavior : MonoBehaviour
         //enemy damage calculations
         for (int i = 0; i < mobLvl; i++)
         {
-            int fib1 = i - 1;
-            int fib2 = i;
-            damage = fib1 + fib2;
+            int prev = i - 1;
+            int next = i;
+            damage = prev + next;
         }
         // In Start, the damage loop only keeps its last pass, which gives damage = 2*mobLvl - 3
         // (level 5 gives 7). Integer division then halves it before RoundToInt sees it, so level 5
@@ -1199,9 +1197,9 @@ public class EnemyBehavior : MonoBehaviour
         //enemy damage calculations
         for (int i = 0; i < mobLvl; i++)
         {
-            int fib1 = i - 1;
-            int fib2 = i;
-            damage = fib1 + fib2;
+            int prev = i - 1;
+            int next = i;
+            damage = prev + next;
         }
         damage = Mathf.RoundToInt(damage / 2);
         if (damage < 1)
@@ -1221,10 +1219,9 @@ public class EnemyBehavior : MonoBehaviour
             hpTxt.text = mobName + " " + lifes + "/" + maxLifes;
 
             //update hp bar
-            var temp = (lifes * 320) / maxLifes;
             // The bar width is lifes scaled to a full width of 320 using integer math. For
             // example, 5 of 8 lives gives 200.
-            hpBar.sizeDelta = new Vector2(temp, hpBar.sizeDelta.y);
+            hpBar.sizeDelta = new Vector2((lifes * 320) / maxLifes, hpBar.sizeDelta.y);
         }
     }
 

@@ -588,93 +588,94 @@ public class HeroVariables : MonoBehaviour
         {
             PlayerPrefs.SetInt("currentCoins", this.current_coins);
         }
-        int reduce = 0;
-        // Each pass overwrites reduce, so only the last pass counts: reduce = 2*(knightLvl-10)-1 =
-        // 2*knightLvl-21. At level 9 or below the loop never runs and reduce stays 0.
+        int knightSpGain = 0;
+        // Each pass overwrites knightSpGain, so only the last pass counts: knightSpGain =
+        // 2*(knightLvl-10)-1 = 2*knightLvl-21. At level 9 or below the loop never runs and it
+        // stays 0.
         for (int p = 0; p < this.knightLvl - 9; p++)
         {
-            int a = p - 1;
-            int b = p;
-            reduce =  a + b;
+            int prev = p - 1;
+            int next = p;
+            knightSpGain =  prev + next;
         }
-        // Worked numbers. At level 3, reduce is 0 and becomes 1. At level 15 it is 9. At level 70
-        // it is 119, then 11, then 22. At level 600 it is 1179, then 11, then 44. A value of
+        // Worked numbers. At level 3, knightSpGain is 0 and becomes 1. At level 15 it is 9. At
+        // level 70 it is 119, then 11, then 22. At level 600 it is 1179, then 11, then 44. A value of
         // exactly 100 falls through unchanged.
-        if (reduce < 1)
+        if (knightSpGain < 1)
         {
-            reduce = 1;
+            knightSpGain = 1;
         }
-        else if(reduce > 100 && reduce < 1000)
+        else if(knightSpGain > 100 && knightSpGain < 1000)
         {
-            reduce = reduce / 10;
-            reduce = reduce * 2;
-        } else if(reduce >= 1000)
+            knightSpGain = knightSpGain / 10;
+            knightSpGain = knightSpGain * 2;
+        } else if(knightSpGain >= 1000)
         {
-            reduce = reduce / 100;
-            reduce = reduce * 4;
+            knightSpGain = knightSpGain / 100;
+            knightSpGain = knightSpGain * 4;
         }
 
         // Each hero must be both hired and alive to receive points, and its object must exist
         // under its exact name.
         if (this.knightActive && !this.knightDeath)
         {
-            GameObject.Find("HeroKnight").GetComponent<HeroKnightBehavior>().increaseSp(reduce);
+            GameObject.Find("HeroKnight").GetComponent<HeroKnightBehavior>().increaseSp(knightSpGain);
         }
 
-        int reduce1 = 0;
-        // Same last-pass rule as the knight: reduce1 = 2*archerLvl-21 when archerLvl is 10 or
+        int archerSpGain = 0;
+        // Same last-pass rule as the knight: archerSpGain = 2*archerLvl-21 when archerLvl is 10 or
         // more.
         for (int p = 0; p < this.archerLvl - 9; p++)
         {
-            int a = p - 1;
-            int b = p;
-            reduce1 = a + b;
+            int prev = p - 1;
+            int next = p;
+            archerSpGain = prev + next;
         }
-        if (reduce1 < 1)
+        if (archerSpGain < 1)
         {
-            reduce1 = 1;
+            archerSpGain = 1;
         }
-        else if (reduce1 > 100 && reduce1 < 1000)
+        else if (archerSpGain > 100 && archerSpGain < 1000)
         {
-            reduce1 = reduce1 / 10;
-            reduce1 = reduce1 * 2;
+            archerSpGain = archerSpGain / 10;
+            archerSpGain = archerSpGain * 2;
         }
-        else if (reduce1 >= 1000)
+        else if (archerSpGain >= 1000)
         {
-            reduce1 = reduce1 / 100;
-            reduce1 = reduce1 * 4;
+            archerSpGain = archerSpGain / 100;
+            archerSpGain = archerSpGain * 4;
         }
 
         if (this.archerActive && !this.archerDeath)
         {
-            GameObject.Find("HeroArcher").GetComponent<HeroArcherBehavior>().increaseSp(reduce1);
+            GameObject.Find("HeroArcher").GetComponent<HeroArcherBehavior>().increaseSp(archerSpGain);
         }
         
-        int reduce2 = 0;
-        // Same last-pass rule: reduce2 = 2*mageLvl-21 when mageLvl is 10 or more.
+        int mageSpGain = 0;
+        // Same last-pass rule: mageSpGain = 2*mageLvl-21 when mageLvl is 10 or more.
         for (int p = 0; p < this.mageLvl - 9; p++)
         {
-            int a = p - 1;
-            int b = p;
-            reduce2 = a + b;
+            int prev = p - 1;
+            int next = p;
+            mageSpGain = prev + next;
         }
-        if (reduce2 < 1)
+        if (mageSpGain < 1)
         {
-            reduce2 = 1;
-        } else if (reduce2 > 100 && reduce2 < 1000)
+            mageSpGain = 1;
+        } else if (mageSpGain > 100 && mageSpGain < 1000)
         {
-            reduce2 = reduce2 / 10;
-            reduce2 = reduce2 * 2;
+            mageSpGain = mageSpGain / 10;
+            mageSpGain = mageSpGain * 2;
         }
-        else if (reduce2 >= 1000)
+        else if (mageSpGain >= 1000)
         {
-            reduce2 = reduce2 / 100;
-            reduce2 = reduce2 * 4;
+            mageSpGain = mageSpGain / 100;
+            mageSpGain = mageSpGain * 4;
         }
 
         if (this.mageActive && !this.mageDeath)
         {
-            GameObject.Find("HeroMage").GetComponent<HeroMageBehavior>().increaseSp(reduce2);
+            GameObject.Find("HeroMage").GetComponent<HeroMageBehavior>().increaseSp(mageSpGain);
         }
     }
     /// <summary>
@@ -784,27 +785,27 @@ public class HeroVariables : MonoBehaviour
             // and level 10 costs 170. A level of 0 leaves tax at 0.
             for (int i = 0; i < this.knightLvl; i++)
             {
-                int a = i - 1;
-                int b = i;
-                tax = (a + b) * 10;
+                int prev = i - 1;
+                int next = i;
+                tax = (prev + next) * 10;
             }
         }
         if (name == "Archer")
         {
             for (int i = 0; i < this.archerLvl; i++)
             {
-                int a = i - 1;
-                int b = i;
-                tax = (a + b) * 10;
+                int prev = i - 1;
+                int next = i;
+                tax = (prev + next) * 10;
             }
         }
         if (name == "Mage")
         {
             for (int i = 0; i < this.mageLvl; i++)
             {
-                int a = i - 1;
-                int b = i;
-                tax = (a + b) * 10;
+                int prev = i - 1;
+                int next = i;
+                tax = (prev + next) * 10;
             }
         }
         // The balance is snapped to current_coins before subtracting, so the animated counter does
