@@ -22,6 +22,5 @@ public class DungeonBehavior : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        string sceneName = SceneManager.GetActiveScene().name;
     }
 }

@@ -63,12 +63,12 @@ public class HeroArcherBehavior : MonoBehaviour
             for (int i = 0; i < bow_lvl; ++i) {
                 int first = i - 1;
                 int second = i;
-                int ex = 0;
+                int extra_dmg = 0;
                 if (i == bow_lvl - 2 && first + second > 0) {
-                    ex = first + second;
+                    extra_dmg = first + second;
                 }
                 bow_damage = (first + second);
-                bow_damage += ex;
+                bow_damage += extra_dmg;
             }
         }
         // bow_lvl 1 makes the formula give -1, so the value is clamped to keep the bow from
@@ -664,13 +664,13 @@ public class HeroArcherBehavior : MonoBehaviour
             for (int i = 0; i < bow_lvl; ++i) {
                 int first = i - 1;
                 int second = i;
-                int ex = 0;
+                int extra_dmg = 0;
                 if (i == bow_lvl - 2)
                 {
-                    ex = first + second;
+                    extra_dmg = first + second;
                 }
                 bow_damage = (first + second);
-                bow_damage += ex;
+                bow_damage += extra_dmg;
             }
         }
         if (bow_damage < 0) {

@@ -21,16 +21,16 @@ public class HeroContainerBehavior : MonoBehaviour
     void Update()
     {
        // Re-enables archer and mage on every frame their flags are set; nothing here turns them
-       // off. The locals shadow the fields, hence this.
+       // off.
        GameObject variables = GameObject.Find("HeroVariables");
-       bool archer = variables.GetComponent<HeroVariables>().archerActive;
-       bool mage = variables.GetComponent<HeroVariables>().mageActive;
+       bool archerActive = variables.GetComponent<HeroVariables>().archerActive;
+       bool mageActive = variables.GetComponent<HeroVariables>().mageActive;
 
-       if(archer){
-            this.archer.SetActive(true);
+       if(archerActive){
+            archer.SetActive(true);
        }
-       if(mage){
-            this.mage.SetActive(true);
+       if(mageActive){
+            mage.SetActive(true);
        }
     }
 }

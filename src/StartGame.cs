@@ -73,9 +73,9 @@ public class StartGame : MonoBehaviour
         string currentStage = PlayerPrefs.GetString("currentStage");
         if(currentStage != ""){
             GameObject.Find("FadeCanvas").GetComponent<Fading>().nextLevelName = currentStage;
-            GameObject fader = GameObject.Find("FadeCanvas").GetComponent<Fading>().panel;
-            if(fader){
-              fader.active = true;
+            GameObject panel = GameObject.Find("FadeCanvas").GetComponent<Fading>().panel;
+            if(panel){
+              panel.active = true;
               GameObject.Find("FadeCanvas").GetComponent<Fading>().FadeIn();
             }
         }
@@ -90,18 +90,18 @@ public class StartGame : MonoBehaviour
         PlayerPrefs.SetInt("archerSp", 0);
         PlayerPrefs.SetInt("mageSp", 0);
         variables.GetComponent<HeroVariables>().ContinueGame();
-        int upPrevStage = PlayerPrefs.GetInt("stageNum");
-        if(upPrevStage > 1){
-            upPrevStage--;
+        int replayStage = PlayerPrefs.GetInt("stageNum");
+        if(replayStage > 1){
+            replayStage--;
             int current = PlayerPrefs.GetInt("stageNum");
             PlayerPrefs.SetInt("stageNum", (current-1));
             int currentDungeon = PlayerPrefs.GetInt("dungeonLvl");
             PlayerPrefs.SetInt("dungeonLvl", (currentDungeon-3));
         }
-        GameObject.Find("FadeCanvas").GetComponent<Fading>().nextLevelName = "scene_"+upPrevStage;
-        GameObject fader = GameObject.Find("FadeCanvas").GetComponent<Fading>().panel;
-        if(fader){
-          fader.active = true;
+        GameObject.Find("FadeCanvas").GetComponent<Fading>().nextLevelName = "scene_"+replayStage;
+        GameObject panel = GameObject.Find("FadeCanvas").GetComponent<Fading>().panel;
+        if(panel){
+          panel.active = true;
           GameObject.Find("FadeCanvas").GetComponent<Fading>().FadeIn();
         }
     }
