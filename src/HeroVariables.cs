@@ -592,10 +592,10 @@ public class HeroVariables : MonoBehaviour
         // Each pass overwrites knightSpGain, so only the last pass counts: knightSpGain =
         // 2*(knightLvl-10)-1 = 2*knightLvl-21. At level 9 or below the loop never runs and it
         // stays 0.
-        for (int p = 0; p < this.knightLvl - 9; p++)
+        for (int i = 0; i < this.knightLvl - 9; i++)
         {
-            int prev = p - 1;
-            int next = p;
+            int prev = i - 1;
+            int next = i;
             knightSpGain =  prev + next;
         }
         // Worked numbers. At level 3, knightSpGain is 0 and becomes 1. At level 15 it is 9. At
@@ -625,10 +625,10 @@ public class HeroVariables : MonoBehaviour
         int archerSpGain = 0;
         // Same last-pass rule as the knight: archerSpGain = 2*archerLvl-21 when archerLvl is 10 or
         // more.
-        for (int p = 0; p < this.archerLvl - 9; p++)
+        for (int i = 0; i < this.archerLvl - 9; i++)
         {
-            int prev = p - 1;
-            int next = p;
+            int prev = i - 1;
+            int next = i;
             archerSpGain = prev + next;
         }
         if (archerSpGain < 1)
@@ -653,10 +653,10 @@ public class HeroVariables : MonoBehaviour
         
         int mageSpGain = 0;
         // Same last-pass rule: mageSpGain = 2*mageLvl-21 when mageLvl is 10 or more.
-        for (int p = 0; p < this.mageLvl - 9; p++)
+        for (int i = 0; i < this.mageLvl - 9; i++)
         {
-            int prev = p - 1;
-            int next = p;
+            int prev = i - 1;
+            int next = i;
             mageSpGain = prev + next;
         }
         if (mageSpGain < 1)
